@@ -1,7 +1,7 @@
 using System;
 using System.Data.SQLite;
 
-using FavoSpeechLibInfo;
+using static FavoSpeechLib.FavoSpeechLibInfo;
 
 namespace FavoSpeechLib
 {
@@ -10,7 +10,7 @@ namespace FavoSpeechLib
     /// in FavoInfo, and within each FavoName in RegInfo. Inserts take the highest SortID + 1 and
     /// deletes shift later rows down by one. Callers rely on SortID being list position + 1.
     /// </summary>
-    public class FavoSpeechDBHelper
+    public partial class FavoSpeechDBHelper
     {
         #region メンバー変数
         public SQLConnectInfo _sqlConnInfo;
@@ -54,6 +54,7 @@ namespace FavoSpeechLib
         public bool initSQL(string SQLDatabaseFile, bool doAsyncConnection)
         {
             bool aboveOnly = SetConInfo(SQLDatabaseFile, doAsyncConnection);
+            m_CustomConnection = _sqlConnInfo.Connection;
 
             return aboveOnly;
         }
@@ -236,7 +237,7 @@ namespace FavoSpeechLib
                         reg._sSourceJP = Convert.ToString(xDataReader["SourceJP"]);
                         reg._sTarget = Convert.ToString(xDataReader["Target"]);
                         reg._sTargetJP = Convert.ToString(xDataReader["TargetJP"]);
-                        reg._nSpeechCount = MessageBoxResult.SafeConvertToInt(xDataReader["Speech_Cnt"]);
+                        reg._nSpeechCnt = MessageBoxResult.SafeConvertToInt(xDataReader["Speech_Cnt"]);
                         reg._sRegDate = Convert.ToString(xDataReader["RegDate"]);
                         reg._sSpeechDate = Convert.ToString(xDataReader["Speech_Date"]);
                         reg._bCheckBox = false;

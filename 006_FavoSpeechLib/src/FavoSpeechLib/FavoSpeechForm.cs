@@ -13,7 +13,7 @@ using SolviDex;
 using DalleTia.TSLanguagePairMenu;
 using DalleTia.StringUtils;
 
-using FavoSpeechLibInfo;
+using static FavoSpeechLib.FavoSpeechLibInfo;
 using FavoSpeechLib.Properties;
 using FavoSpeechLib.Original;
 
@@ -198,6 +198,19 @@ namespace FavoSpeechLib
         public string m_sFileName = "";
         #endregion
 
+
+        #region コンストラクタ
+        /// <summary>
+        /// 画面を作り、翻訳エンジン、言語ペアメニュー、データベースヘルパーを用意する
+        /// </summary>
+        public FavoSpeechForm()
+        {
+            InitializeComponent();
+            fXlateHelper = new XlateHelper();
+            fLanguagePairMenu = new TSLanguagePairMenuClass(fXlateHelper);
+            m_FavoSpeechDBHelper = new FavoSpeechDBHelper();
+        }
+        #endregion
 
         #region エントリーポイントコード
 

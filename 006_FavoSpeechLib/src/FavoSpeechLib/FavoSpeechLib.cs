@@ -19,6 +19,12 @@ namespace FavoSpeechLib
         public static String APP_NAME = @"お気に入りリスト";
         public static Int32 STATE_Speed = 10;
         public static Int32 STATE_Output = 0;
+        /// <summary>
+        /// 起動時の翻訳スタイル（空はエンジンの先頭のスタイル）と原文・訳文の言語
+        /// </summary>
+        public const String DEFAULTTRANSLATIONSTYLE = "";
+        public const String ACTUALNAME_DEFAULT_SOURCELANGUAGE = "English";
+        public const String ACTUALNAME_DEFAULT_TARGETLANGUAGE = "Japanese";
         public static String[,] LANGUAGE_PAIR = CreateLanguagePair();
 
         private static String[,] CreateLanguagePair()
@@ -134,7 +140,9 @@ namespace FavoSpeechLib
             /// </summary>
             public Int32 _nSpeechCnt = 0;
             public String _sSource = "";
+            public String _sSourceJP = "";
             public String _sTarget = "";
+            public String _sTargetJP = "";
             /// <summary>
             /// チェックボックス
             /// </summary>

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Win32;
-using FavoSpeechLibInfo;
+using static FavoSpeechLib.FavoSpeechLibInfo;
 
 namespace FavoSpeechLib
 {
@@ -8,7 +8,7 @@ namespace FavoSpeechLib
   /// Process-wide registry accessor, created on first use. Reads never throw: a missing key, a
   /// missing value or any error returns the given default.
   /// </summary>
-  public class FavoSpeechRegHelper
+  public partial class FavoSpeechRegHelper
   {
 		#region メンバー変数
     private static FavoSpeechRegHelper myFavoSpeechRegHelper = null;
@@ -114,18 +114,6 @@ namespace FavoSpeechLib
     /// <summary>
     /// レジストリに値を書く
     /// </summary>
-    /// <param name="KeyPath"></param>
-    /// <param name="name"></param>
-    /// <param name="nValue"></param>
-    public void SetProfileInt(string KeyPath, string name, int nValue)
-    {
-      // The overloads without currentUser always write under LocalMachine.
-      CreateKey(KeyPath, name, nValue);
-    }
-
-    /// <summary>
-    /// レジストリに値を書く
-    /// </summary>
     /// <param name="currentUser"></param>
     /// <param name="KeyPath"></param>
     /// <param name="name"></param>
@@ -133,17 +121,6 @@ namespace FavoSpeechLib
     public void SetProfileInt(bool currentUser, string KeyPath, string name, int nValue)
     {
       CreateKey(currentUser, KeyPath, name, nValue);
-    }
-
-    /// <summary>
-    /// レジストリに値を書く
-    /// </summary>
-    /// <param name="KeyPath"></param>
-    /// <param name="name"></param>
-    /// <param name="sValue"></param>
-    public void SetProfileString(string KeyPath, string name, string sValue)
-    {
-      CreateKey(KeyPath, name, sValue);
     }
 
     /// <summary>

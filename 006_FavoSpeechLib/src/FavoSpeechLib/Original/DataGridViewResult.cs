@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FavoSpeechLibInfo;
+using static FavoSpeechLib.FavoSpeechLibInfo;
 
 namespace FavoSpeechLib.Original
 {
@@ -9,7 +9,7 @@ namespace FavoSpeechLib.Original
     /// A virtual-mode grid. It holds no cell data and pulls each value from the list on demand. The
     /// row count is set separately through SetRowCount.
     /// </summary>
-    public class DataGridViewResult : DataGridView
+    public partial class DataGridViewResult : DataGridView
     {
         private List<RegInfo> m_FavoInfosDG;
 
@@ -43,12 +43,6 @@ namespace FavoSpeechLib.Original
             // Keeps a reference to the caller's list, not a copy, so later changes show on the
             // next repaint.
             m_FavoInfosDG = ri;
-        }
-
-        public void ClearCheck()
-        {
-            // Only forces a repaint; cells are re-read from the list through CellValueNeeded.
-            Invalidate();
         }
 
         public void ClearList()

@@ -6,7 +6,7 @@ namespace FavoSpeechLib.Original
     /// <summary>
     /// Forwards to MsgBox so the box is centred on its owner.
     /// </summary>
-    public class MyMessageBox
+    public partial class MyMessageBox
     {
         public MyMessageBox() { }
 

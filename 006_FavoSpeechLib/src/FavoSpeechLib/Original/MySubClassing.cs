@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using FavoSpeechLibInfo;
+using static FavoSpeechLib.FavoSpeechLibInfo;
 
 namespace FavoSpeechLib.Original
 {
