@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Drives windows as a user would: finds controls by name, and answers the modal dialogs and
+    /// message boxes that the code under test opens (a timer acts on them inside their modal loop).
+    /// </summary>
+    internal static class Ui
+    {
+        /// <summary>Texts of the message boxes answered so far.</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Runs act on the next visible form that match accepts.</summary>
+        public static void OnModal(Func<Form, bool> match, Action<Form> act)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Visible && match(form))
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        act(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Runs act on the next dialog of type T.</summary>
+        public static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            OnModal(f => f is T, f => act((T)f));
+        }
+
+        /// <summary>Answers the next message box with the button given; its text goes to Messages.</summary>
+        public static void AnswerMessage(DialogResult answer)
+        {
+            OnModal(f => f.GetType().Name == "MessageBoxForm", delegate(Form f)
+            {
+                Messages.Add((string)Field(f, "msgbox_text"));
+                f.DialogResult = answer;
+            });
+        }
+
+        /// <summary>Lets the message loop run until done() or ten seconds.</summary>
+        public static bool Pump(Func<bool> done, int milliseconds = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        public static void Click(Control parent, string name)
+        {
+            Find<Button>(parent, name).PerformClick();
+        }
+    }
+}
