@@ -27,6 +27,7 @@ namespace Tests
             Directory.CreateDirectory(userFolder);
             UserDatabase = Path.Combine(userFolder, "Favo.db");
             CreateDatabase(Path.Combine(InstallFolder, "DotNetModules", "Favo.db"));
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DalleTia_Corp", "Korya2021"));
 
             string key = FavoSpeechForm.fKoryaProductInfoKey;
             Registry.LocalMachine.CreateSubKey(key).SetValue("InstallFolder", InstallFolder);

@@ -47,11 +47,6 @@ namespace Tests
             Categories.SelectedIndex = 1;
         }
 
-        private static void Raise(Control control, string method, EventArgs args)
-        {
-            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
-        }
-
         private string[] Cells(int column)
         {
             return Enumerable.Range(0, Grid.RowCount).Select(r => Convert.ToString(Grid.Rows[r].Cells[column].Value)).ToArray();
@@ -200,7 +195,7 @@ namespace Tests
                 Ui.Find<TextBox>(dialog, "textBox_target").Text = "どうもありがとう。";
                 Ui.Click(dialog, "button_ok");
             });
-            Raise(Grid, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(3, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+            Ui.Raise(Grid, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(3, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
 
             Assert.Equal(new[] { "こんにちは。", "どうもありがとう。", "おやすみなさい。" }, Cells(4));
             Assert.Equal(3, FavoSetup.Rows(m_setup.UserDatabase, "SELECT * FROM RegInfo").Count);
@@ -212,8 +207,8 @@ namespace Tests
             OpenWithPairs();
             Button delete = Ui.Find<Button>(m_form, "button_delreglist");
             Assert.False(delete.Enabled);
-            Raise(Grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 0));
-            Raise(Grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 2));
+            Ui.Raise(Grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 0));
+            Ui.Raise(Grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 2));
             Assert.True(delete.Enabled);
             Assert.Equal(true, Grid.Rows[2].Cells[1].Value);
 
@@ -230,12 +225,12 @@ namespace Tests
         {
             OpenWithPairs();
             DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Raise(Grid, "OnColumnHeaderMouseClick", header);
+            Ui.Raise(Grid, "OnColumnHeaderMouseClick", header);
             Assert.All(m_form.m_RegInfos, r => Assert.True(r._bCheckBox));
-            Raise(Grid, "OnColumnHeaderMouseClick", header);
+            Ui.Raise(Grid, "OnColumnHeaderMouseClick", header);
             Assert.All(m_form.m_RegInfos, r => Assert.False(r._bCheckBox));
 
-            Raise(Grid, "OnColumnHeaderMouseClick", header);
+            Ui.Raise(Grid, "OnColumnHeaderMouseClick", header);
             Grid.ClearCheck();
             Assert.All(m_form.m_RegInfos, r => Assert.False(r._bCheckBox));
             Assert.False(m_form.m_bSelectAllCheck);

@@ -73,6 +73,12 @@ namespace Tests
             return done();
         }
 
+        /// <summary>Raises a control's event through its protected On... method.</summary>
+        public static void Raise(Control control, string method, EventArgs args)
+        {
+            control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+        }
+
         public static void Click(Control parent, string name)
         {
             Find<Button>(parent, name).PerformClick();

@@ -34,7 +34,7 @@ namespace NAudio.Wave
 {
     public class MediaFoundationReader : WaveFileReader
     {
-        public MediaFoundationReader(string file) : base(file)
+        public MediaFoundationReader(string file) : base(file.Replace('\\', Path.DirectorySeparatorChar))
         {
         }
     }
@@ -75,7 +75,7 @@ namespace NAudio.Wave
             info.Arguments = string.Format(System.Globalization.CultureInfo.InvariantCulture,
                 "--quiet -r -s {0} --bitwidth {1} -m {2} -b {3} - \"{4}\"",
                 format.SampleRate / 1000.0, format.BitsPerSample, format.Channels == 1 ? "m" : "s",
-                m_mediaType.AverageBytesPerSecond * 8 / 1000, outputFile);
+                m_mediaType.AverageBytesPerSecond * 8 / 1000, outputFile.Replace('\\', Path.DirectorySeparatorChar));
             info.UseShellExecute = false;
             info.RedirectStandardInput = true;
             using (Process process = Process.Start(info))

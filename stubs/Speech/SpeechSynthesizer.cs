@@ -156,9 +156,10 @@ namespace System.Speech.Synthesis
             m_voice = name;
         }
 
+        /// <summary>The applets give Windows paths; espeak-ng gets them with this system's separator.</summary>
         public void SetOutputToWaveFile(string path)
         {
-            m_waveFile = path;
+            m_waveFile = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
         }
 
         public void SetOutputToNull()
