@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -24,25 +25,28 @@ namespace Tests
             return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
         }
 
-        /// <summary>Runs act on the next visible form that match accepts.</summary>
-        public static void OnModal(Func<Form, bool> match, Action<Form> act)
+        /// <summary>Runs act, inside the message loop, once ready() holds.</summary>
+        public static void When(Func<bool> ready, Action act)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                if (ready())
                 {
-                    if (form.Visible && match(form))
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        act(form);
-                        return;
-                    }
+                    timer.Stop();
+                    timer.Dispose();
+                    act();
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Runs act on the next visible form that match accepts.</summary>
+        public static void OnModal(Func<Form, bool> match, Action<Form> act)
+        {
+            Form found = null;
+            When(() => (found = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f))) != null, () => act(found));
         }
 
         /// <summary>Runs act on the next dialog of type T.</summary>

@@ -822,12 +822,13 @@ namespace DalleTia.MultiDictionaryBrowser
         #region Event handle for button click
 
         /// <summary>
-        /// The button's DialogResult closes the form after Click, so m_OK is already true when
-        /// FormClosing runs.
+        /// m_OK is set before the DialogResult that closes the form, so it is already true when
+        /// FormClosing runs (Mono raises FormClosing as soon as DialogResult is set).
         /// </summary>
         private void btOK_Click(object sender, EventArgs e)
         {
             m_OK = true;
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btCancel_Click(object sender, EventArgs e)

@@ -1225,6 +1225,10 @@ namespace DalleTia.MultiDictionaryBrowser
 		public EntryChangeWatcher(EntryHelperLib.DictionaryEntryHelperClass entryHelper)
 		{
 			fEntryHelper = entryHelper;
+			fEntryHelper.DictionaryEntryChanged += fEntryHelper_DictionaryEntryChanged;
+			fEntryHelper.StartImport += fEntryHelper_StartImport;
+			fEntryHelper.ProgressImport += fEntryHelper_ProgressImport;
+			fEntryHelper.DoneImport += fEntryHelper_DoneImport;
 		}
 		#endregion
 		#region Handle Entry Helper
