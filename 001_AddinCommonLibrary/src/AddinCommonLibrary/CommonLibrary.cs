@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using SolviDex;
-using LVXGRAMMARCHECKLIB;
 using FILTERLANGUAGESLib;
 using TAROHELPERLib;
 using Microsoft.Win32;
