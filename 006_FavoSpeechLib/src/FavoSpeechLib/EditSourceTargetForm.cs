@@ -113,14 +113,14 @@ namespace FavoSpeechLib
             string favoname = this.comboBox_favo.SelectedItem.ToString();
             int nRow = this.m_PairRows[this.comboBox_pair.SelectedIndex];
             bool bReturn;
+            //登録日
+            string regdate = string.IsNullOrEmpty(this.m_sRegDate) ? DateTime.Now.ToString("yyyy/MM/dd") : this.m_sRegDate;
             if (this.m_bUpdate)
             {
-                bReturn = this.m_FavoSpeechForm.UpdateRegListtoDB(favoname, source, target, LANGUAGE_PAIR[nRow, 0], LANGUAGE_PAIR[nRow, 1], this.m_sRegDate, this.m_sSpeechDate, this.m_nSortID, this.m_nSpeechCnt);
+                bReturn = this.m_FavoSpeechForm.UpdateRegListtoDB(favoname, source, target, LANGUAGE_PAIR[nRow, 0], LANGUAGE_PAIR[nRow, 1], regdate, this.m_sSpeechDate, this.m_nSortID, this.m_nSpeechCnt);
             }
             else
             {
-                //登録日
-                string regdate = string.IsNullOrEmpty(this.m_sRegDate) ? DateTime.Now.ToString("yyyy/MM/dd") : this.m_sRegDate;
                 bReturn = this.m_FavoSpeechForm.AddRegListtoDB(favoname, source, target, LANGUAGE_PAIR[nRow, 0], LANGUAGE_PAIR[nRow, 1], regdate, this.m_sSpeechDate, this.m_nSortID, this.m_nSpeechCnt);
             }
 
