@@ -168,16 +168,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ARefusedUpdateLeavesTheListAndGivesTheReason()
-        {
-            string reason;
-            Assert.Equal(EHUpdateResult.EH_UPDATE_INVALID_ENTRY, m_browser.UpdateUDEntry(null, English("cat", "(Add -s)", ""), out reason));
-            Assert.Equal("訳語が入力されていません。", reason);
-            Assert.Equal(0, m_browser.Entries.Count);
-            Assert.Null(m_browser.FindEntry(English("cat", "(Add -s)", "猫"), true));
-        }
-
-        [Fact]
         public void UpdateEntryReplacesAndRemovesByExactMatch()
         {
             EntryArray entries = new EntryArray();

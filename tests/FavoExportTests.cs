@@ -21,10 +21,11 @@ namespace Tests
             Directory.CreateDirectory(m_output);
             FavoSetup.CreateDatabase(m_setup.UserDatabase);
             FavoSetup.Execute(m_setup.UserDatabase, "INSERT INTO RegInfo (SortID, Pair, PairJP, FavoName, Source, Target) VALUES "
-                + "(1, 'English to Japanese', '英語から日本語', 'お気に入り', 'Good morning.', 'おはようございます。'),"
-                + "(2, 'Japanese to English', '日本語から英語', 'お気に入り', 'ありがとう。', 'Thank you very much.'),"
-                + "(3, 'English to French', '英語からフランス語', 'お気に入り', 'See you tomorrow.', 'A demain.'),"
-                + "(4, 'English to ChineseT', '英語から中国語（繁体字）', 'お気に入り', 'Hello.', '你好。')");
+                + "(1, ?, ?, ?, ?, ?), (2, ?, ?, ?, ?, ?), (3, ?, ?, ?, ?, ?), (4, ?, ?, ?, ?, ?)",
+                "English to Japanese", "英語から日本語", "お気に入り", "Good morning.", "おはようございます。",
+                "Japanese to English", "日本語から英語", "お気に入り", "ありがとう。", "Thank you very much.",
+                "English to French", "英語からフランス語", "お気に入り", "See you tomorrow.", "A demain.",
+                "English to ChineseT", "英語から中国語（繁体字）", "お気に入り", "Hello.", "你好。");
             m_form = m_setup.Open();
             Ui.Find<ListBox>(m_form, "listBox_favo").SelectedIndex = 0;
         }

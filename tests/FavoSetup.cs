@@ -41,7 +41,8 @@ namespace Tests
             Execute(path, schema);
         }
 
-        public static void Execute(string path, string sql)
+        /// <summary>Runs sql with values bound to its '?' parameters in order.</summary>
+        public static void Execute(string path, string sql, params object[] values)
         {
             using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
             {
@@ -49,6 +50,8 @@ namespace Tests
                 using (SQLiteCommand command = connection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    foreach (object value in values)
+                        command.Parameters.AddWithValue(null, value);
                     command.ExecuteNonQuery();
                 }
             }

@@ -25,13 +25,13 @@ namespace Tests
 
         private void AddCategory(string name)
         {
-            FavoSetup.Execute(m_setup.UserDatabase, "INSERT INTO FavoInfo (SortID, FavoName) SELECT COUNT(*) + 1, '" + name + "' FROM FavoInfo");
+            FavoSetup.Execute(m_setup.UserDatabase, "INSERT INTO FavoInfo (SortID, FavoName) SELECT COUNT(*) + 1, ? FROM FavoInfo", name);
         }
 
         private void AddPair(string category, string source, string target)
         {
-            FavoSetup.Execute(m_setup.UserDatabase, "INSERT INTO RegInfo (SortID, Pair, PairJP, FavoName, Source, Target) SELECT COUNT(*) + 1, 'English to Japanese', '英語から日本語', '"
-                + category + "', '" + source + "', '" + target + "' FROM RegInfo WHERE FavoName = '" + category + "'");
+            FavoSetup.Execute(m_setup.UserDatabase, "INSERT INTO RegInfo (SortID, Pair, PairJP, FavoName, Source, Target) SELECT COUNT(*) + 1, ?, ?, ?, ?, ? FROM RegInfo WHERE FavoName = ?",
+                "English to Japanese", "英語から日本語", category, source, target, category);
         }
 
         /// <summary>Three categories; the second holds three pairs.</summary>
@@ -66,7 +66,7 @@ namespace Tests
         public void F1_AnExistingUserDatabaseIsKept()
         {
             FavoSetup.CreateDatabase(m_setup.UserDatabase);
-            FavoSetup.Execute(m_setup.UserDatabase, "UPDATE FavoInfo SET FavoName = '既存'");
+            FavoSetup.Execute(m_setup.UserDatabase, "UPDATE FavoInfo SET FavoName = ?", "既存");
             m_form = m_setup.Open();
             Assert.Equal(new[] { "既存" }, Categories.Items.Cast<string>());
         }
@@ -198,6 +198,8 @@ namespace Tests
             Ui.Raise(Grid, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(3, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
 
             Assert.Equal(new[] { "こんにちは。", "どうもありがとう。", "おやすみなさい。" }, Cells(4));
+            Assert.Equal(new[] { "2|どうもありがとう。|" + DateTime.Now.ToString("yyyy/MM/dd") },
+                FavoSetup.Rows(m_setup.UserDatabase, "SELECT SortID, Target, RegDate FROM RegInfo WHERE Source = 'Thank you.'"));
             Assert.Equal(3, FavoSetup.Rows(m_setup.UserDatabase, "SELECT * FROM RegInfo").Count);
         }
 
@@ -293,8 +295,8 @@ namespace Tests
             m_form = m_setup.Open();
             Ui.AnswerMessage(DialogResult.OK);
             Assert.True(m_form.LaunchHtmlHelp(@"html\interpreter2_top.htm"));
-            // Mono has no viewer for the help file: reaching it is all that runs here.
-            Assert.StartsWith("The help viewer could not load.", Ui.Messages.Last());
+            // Mono has no viewer for the help file; its message names the file and the topic.
+            Assert.Contains("CommandLine='\"" + m_setup.InstallFolder + @"/DotNetModules/SetupTutorial.chm::/html\interpreter2_top.htm""'", Ui.Messages.Last());
         }
     }
 }

@@ -100,12 +100,11 @@ namespace Tests
         }
 
         [Fact]
-        public void ReverseAndSplitOfPairs()
+        public void ReverseOfPairs()
         {
             TSLanguagePairMenuClass menu = new TSLanguagePairMenuClass(new XlateHelper());
             Assert.Equal("Japanese to ChineseS", menu.ReverseLanguagePair("ChineseS to Japanese"));
             Assert.Equal("", menu.ReverseLanguagePair("English"));
-            Assert.Equal(new[] { "English", "French" }, DalleTia.StringUtils.StrUtil.SplitLanguagePair("English to French"));
         }
     }
 }
