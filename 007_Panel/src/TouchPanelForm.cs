@@ -30,16 +30,8 @@ namespace Panel
         /// </summary>
         public void SetCommandParam(int lCommand, string strCommand, string strLanguagePair, string strStyleName)
         {
-            string result;
-            try
-            {
-                fXlateHelper.SetEnginePairAndPrefs(strLanguagePair, strStyleName);
-                result = Process(strCommand);
-            }
-            catch (Exception ex)
-            {
-                result = ex.Message;
-            }
+            fXlateHelper.SetEnginePairAndPrefs(strLanguagePair, strStyleName);
+            string result = Process(strCommand);
             textBox_result.Text = strCommand + Environment.NewLine + Environment.NewLine + result;
         }
 

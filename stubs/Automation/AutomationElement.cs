@@ -7,12 +7,9 @@ namespace System.Windows.Automation
 {
     public class AutomationPattern
     {
-        internal AutomationPattern(string name)
+        internal AutomationPattern()
         {
-            ProgrammaticName = name;
         }
-
-        public string ProgrammaticName { get; private set; }
     }
 
     public class AutomationElement
@@ -37,7 +34,7 @@ namespace System.Windows.Automation
 
     public class TextPattern
     {
-        public static readonly AutomationPattern Pattern = new AutomationPattern("TextPatternIdentifiers.Pattern");
+        public static readonly AutomationPattern Pattern = new AutomationPattern();
 
         private TextPattern()
         {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace System.Management
 {
-    public class ManagementObject : IDisposable
+    public class ManagementObject
     {
         private readonly Dictionary<string, object> m_properties;
 
@@ -26,10 +26,6 @@ namespace System.Management
                 return value;
             }
         }
-
-        public void Dispose()
-        {
-        }
     }
 
     public class ManagementObjectCollection : IEnumerable, IDisposable
@@ -39,11 +35,6 @@ namespace System.Management
         internal ManagementObjectCollection(List<ManagementObject> objects)
         {
             m_objects = objects;
-        }
-
-        public int Count
-        {
-            get { return m_objects.Count; }
         }
 
         public IEnumerator GetEnumerator()
@@ -71,7 +62,6 @@ namespace System.Management
             if (m_path == "Win32_OperatingSystem")
             {
                 Dictionary<string, object> os = new Dictionary<string, object>();
-                os["Caption"] = "Microsoft Windows 10";
                 os["Version"] = "10.0.19045";
                 objects.Add(new ManagementObject(os));
                 return new ManagementObjectCollection(objects);

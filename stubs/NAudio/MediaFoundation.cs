@@ -15,17 +15,11 @@ namespace NAudio.MediaFoundation
 
     public class MediaType
     {
-        internal MediaType(Guid subType, int sampleRate, int channels, int bitRate)
+        internal MediaType(int bitRate)
         {
-            SubType = subType;
-            SampleRate = sampleRate;
-            ChannelCount = channels;
             AverageBytesPerSecond = bitRate / 8;
         }
 
-        public Guid SubType { get; private set; }
-        public int SampleRate { get; private set; }
-        public int ChannelCount { get; private set; }
         public int AverageBytesPerSecond { get; private set; }
     }
 }
@@ -64,7 +58,7 @@ namespace NAudio.Wave
                 if (Math.Abs(kbps * 1000 - desiredBitRate) < Math.Abs(best * 1000 - desiredBitRate))
                     best = kbps;
             }
-            return new MediaType(audioSubtype, inputFormat.SampleRate, inputFormat.Channels, best * 1000);
+            return new MediaType(best * 1000);
         }
 
         /// <summary>Writes the reader's 16-bit PCM through lame into outputFile.</summary>

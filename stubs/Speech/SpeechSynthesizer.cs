@@ -19,14 +19,12 @@ namespace System.Speech.Synthesis
 
     public class VoiceInfo
     {
-        internal VoiceInfo(string name, CultureInfo culture)
+        internal VoiceInfo(string name)
         {
             Name = name;
-            Culture = culture;
         }
 
         public string Name { get; private set; }
-        public CultureInfo Culture { get; private set; }
     }
 
     public class InstalledVoice
@@ -51,13 +49,10 @@ namespace System.Speech.Synthesis
 
     public class SpeakCompletedEventArgs : AsyncCompletedEventArgs
     {
-        internal SpeakCompletedEventArgs(Prompt prompt, Exception error, bool cancelled)
+        internal SpeakCompletedEventArgs(Exception error, bool cancelled)
             : base(error, cancelled, null)
         {
-            Prompt = prompt;
         }
-
-        public Prompt Prompt { get; private set; }
     }
 
     public class SpeechSynthesizer : IDisposable
@@ -145,7 +140,7 @@ namespace System.Speech.Synthesis
             List<InstalledVoice> voices = new List<InstalledVoice>();
             string voice = VoiceFor(culture);
             if (voice != null)
-                voices.Add(new InstalledVoice(new VoiceInfo(voice, culture)));
+                voices.Add(new InstalledVoice(new VoiceInfo(voice)));
             return voices.AsReadOnly();
         }
 
@@ -190,7 +185,7 @@ namespace System.Speech.Synthesis
                 bool cancelled = process.ExitCode != 0;
                 EventHandler<SpeakCompletedEventArgs> handler = SpeakCompleted;
                 if (handler != null)
-                    handler(this, new SpeakCompletedEventArgs(prompt, null, cancelled));
+                    handler(this, new SpeakCompletedEventArgs(null, cancelled));
             };
             m_paused = false;
             m_process = process;
