@@ -38,6 +38,7 @@ namespace Tests
         public void M2_ClickingATargetMakesItsPairCurrent()
         {
             TSLanguagePairMenuClass menu = new TSLanguagePairMenuClass(new XlateHelper());
+            menu.CurrentLanguagePair = "English to Japanese";
             string clicked = null;
             ToolStripDropDownButton button = null;
             button = Build(menu, "English to Japanese", 2, false, (s, e) => clicked = menu.ClickedLanguagePair(s));
@@ -93,6 +94,9 @@ namespace Tests
             ToolStripDropDownButton button = Build(menu, "Japanese to Korean", 2, false, delegate { });
             Assert.Equal("Japanese to Korean", button.DropDownItems[0].Tag);
             Assert.IsType<ToolStripSeparator>(button.DropDownItems[1]);
+
+            menu.CurrentLanguagePair = "";
+            Assert.Equal("", button.DropDownItems[0].Tag);
 
             menu.CurrentLanguagePair = "English to Japanese";
             Assert.Equal("Japanese to English", button.DropDownItems[1].Tag);

@@ -19,7 +19,7 @@ namespace DalleTia.TSLanguagePairMenu
 		#region private Data Members
 		private ResourceManager m_resMgr = null;
 		private XlateHelper m_helper = null;
-		private Array m_pairs = null;
+		private Array m_pairs = new string[0];
 		
 		private	string[] c_LangOrderExJ = new string[]
 		{
@@ -127,8 +127,8 @@ namespace DalleTia.TSLanguagePairMenu
 
 				List<string> lst = new List<string> ();
 				// A source of Italian, Korean, Portuguese or Russian is excluded from the
-				// speech-recognition menu. Any failure in building the list leaves m_pairs null,
-				// and setup will then throw.
+				// speech-recognition menu. Any failure in building the list leaves m_pairs empty,
+				// and setup then builds a menu without pairs.
 				foreach (string pair in (Array) rv)
 				{
 					if (!(pair.StartsWith("Italian") || pair.StartsWith("Korean") || pair.StartsWith("Portuguese") || pair.StartsWith("Russian")))
@@ -197,8 +197,10 @@ namespace DalleTia.TSLanguagePairMenu
 					m_noTransCommandIndex = m_pairItems.Add(item);
 				}
 				// Called even with no pairs so the check marks, icon and tooltip match curPair. It
-				// does nothing when curPair equals the pair already stored, so it should run
-				// before anything else sets m_curPair.
+				// does nothing when curPair equals the pair already stored, so a matching stored
+				// pair is forgotten first and the rebuilt menu is refreshed.
+				if (curPair == m_curPair)
+					m_curPair = null;
 				SetCurrentLanguagePair(curPair);
 			}
 		}
@@ -389,10 +391,14 @@ namespace DalleTia.TSLanguagePairMenu
 				itemCur.Text = string.Empty;
 				itemCur.Tag = string.Empty;
 				itemCur.Click -= m_pairEH;
-				ToolStripMenuItem itemRev = (ToolStripMenuItem)m_pairItems[1];
-				itemRev.Text = string.Empty;
-				itemRev.Tag = string.Empty;
-				itemRev.Click -= m_pairEH;
+				// Slot 1 may have been removed under speech recognition, which leaves the separator there.
+				ToolStripMenuItem itemRev = m_pairItems[1] as ToolStripMenuItem;
+				if (itemRev != null)
+				{
+					itemRev.Text = string.Empty;
+					itemRev.Tag = string.Empty;
+					itemRev.Click -= m_pairEH;
+				}
 			}
 			else
 			{
@@ -523,7 +529,7 @@ namespace DalleTia.TSLanguagePairMenu
 				m_curPair = pair;
 				// Before SetupPairMenu there are no items or button, so only the field is updated;
 				// the menu, icon and tooltip are refreshed on the next setup.
-				if (m_pairItems.Count > 0)
+				if (m_pairItems != null && m_pairItems.Count > 0)
 				{
 					// Cur/Rev
 					if (0 < m_cascadeCount && m_cascadeCount < m_pairs.Length)

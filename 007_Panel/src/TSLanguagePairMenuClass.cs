@@ -10,7 +10,7 @@ namespace Panel
     public class TSLanguagePairMenuClass
     {
         /// <summary>
-        /// Raw pair strings such as "English to Japanese". It stays null if the constructor's
+        /// Raw pair strings such as "English to Japanese". It stays empty if the constructor's
         /// lookup throws.
         /// </summary>
         public Array Pairs { get { return (m_pairs); } set { m_pairs = value; } }
@@ -32,7 +32,7 @@ namespace Panel
         }
         /// <summary>
         /// Uses the filtered pair list unless noneFilter is set, and falls back to all pairs when
-        /// the filter returns null. Any exception is swallowed, which leaves m_pairs null.
+        /// the filter returns null. Any exception is swallowed, which leaves m_pairs empty.
         /// </summary>
         public TSLanguagePairMenuClass(SolviDex.XlateHelper helper, SolviDex.ALLOWCROSSENGINE cross, bool noneFilter) {
             m_helper = helper;
@@ -401,7 +401,7 @@ namespace Panel
             m_curPair = pair;
 
             // Does nothing beyond storing the pair until the menu has been built.
-            if (m_pairItems.Count > 0) {
+            if (m_pairItems != null && m_pairItems.Count > 0) {
                 // Same condition as SetupPairMenu, so slots 0 and 1 are known to be the current
                 // and reverse items.
                 if (0 < m_cascadeCount && m_cascadeCount < m_pairs.Length)
@@ -480,7 +480,7 @@ namespace Panel
 
         // language pair
         private SolviDex.XlateHelper m_helper = null;
-        private Array m_pairs;
+        private Array m_pairs = new string[0];
         private ContextMenu m_pairButton;
         private ItemCollection m_pairItems;
         private RoutedEventHandler m_pairEH;
