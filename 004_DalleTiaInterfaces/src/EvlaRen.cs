@@ -412,6 +412,7 @@ namespace DalleTia.Interfaces
 				// A missing "path" value yields an empty string, not null, and that empty string
 				// is returned as is. Callers treat empty as "not installed".
 				pPath = (string)pKey.GetValue(c_strEntPath, string.Empty);
+				pKey.Close();
 				if(!string.IsNullOrEmpty(pPath))
 				{
 					// Adds the separator only when it is absent, so "C:\Readiris" and
@@ -438,6 +439,7 @@ namespace DalleTia.Interfaces
 			if((pKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(ProductInfoKey)) != null)
 			{
 				pPath = (string)pKey.GetValue(installFolderPath, string.Empty);
+				pKey.Close();
 				if(!string.IsNullOrEmpty(pPath))
 				{
 					if(!pPath.EndsWith(@"\")) pPath += @"\";
@@ -529,8 +531,8 @@ namespace DalleTia.Interfaces
             {
                 // The band is judged loaded only by whether the named mutex exists. Any exception
                 // from OpenExisting, not just "not found", is taken as "not loaded", and the
-                // handle it returns is never kept or closed.
-                Mutex.OpenExisting(MUTEX_DESKBAR);
+                // handle it returns is closed at once.
+                Mutex.OpenExisting(MUTEX_DESKBAR).Close();
                 isloaded = true;
             }
             catch

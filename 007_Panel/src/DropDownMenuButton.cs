@@ -45,7 +45,9 @@ namespace Panel
 
             DropDownContextMenu.PlacementTarget = this;
             DropDownContextMenu.Placement = PlacementMode.Bottom;
+            DropDownContextMenu.Opened -= new RoutedEventHandler(DropDownContextMenu_Opened);
             DropDownContextMenu.Opened += new RoutedEventHandler(DropDownContextMenu_Opened);
+            DropDownContextMenu.Closed -= new RoutedEventHandler(DropDownContextMenu_Closed);
             DropDownContextMenu.Closed += new RoutedEventHandler(DropDownContextMenu_Closed);
             if (!MenuClosed)
                 DropDownContextMenu.IsOpen = false;

@@ -342,6 +342,7 @@ namespace Panel
                 (rkey = Registry.LocalMachine.OpenSubKey(c_strKey9)) != null)
             {
                 rePath = (string)rkey.GetValue(c_strEntPath, string.Empty);
+                rkey.Close();
                 if (!(string.IsNullOrEmpty(rePath)))
                 {
                     // The folder may be stored with or without a trailing backslash, so "C:\OCR"

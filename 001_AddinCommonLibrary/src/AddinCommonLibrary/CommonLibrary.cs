@@ -1116,6 +1116,7 @@ namespace AddinCommonLibrary
 
                 RegistryKey key = Registry.LocalMachine.OpenSubKey(fHelpInfoKey);
                 string installpath = (string)key.GetValue(fHelpInfoName);
+                key.Close();
                 // file is appended directly after "\AddinFiles", so it must start with a
                 // backslash.
                 string helpfile = installpath + @"\AddinFiles" + file;
