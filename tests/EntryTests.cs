@@ -109,6 +109,38 @@ namespace Tests
         }
 
         [Fact]
+        public void E2_AKoreanEntryReopensWithWhatWasSaved()
+        {
+            m_xlate.SetEnginePair("Japanese to Korean");
+            Edit(null, "猫", delegate(EntryForm form)
+            {
+                Type(form, "tbTrgSingular", "고양이");
+                Ui.Find<Button>(form, "btOK").PerformClick();
+            });
+            Edit(m_browser.Entries.GetValue(0), null, delegate(EntryForm form)
+            {
+                Assert.Equal("猫", Text(form, "tbSrcSingular"));
+                Assert.Equal("고양이", Text(form, "tbTrgSingular"));
+                Ui.Find<Button>(form, "btCancel").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void E2_AnEntryWithoutGenderOffersPatternsOnceTheWordChanges()
+        {
+            m_xlate.SetEnginePair("French to English");
+            Entry livre = new Entry(new EntryLanguage("French", "Noun", null, new EntryInflections("livre", null, null), null), new EntryLanguage("English", null, null, new EntryInflections("book", null, null), null));
+            Edit(livre, null, delegate(EntryForm form)
+            {
+                Assert.False(Ui.Find<ComboBox>(form, "cbSrcInflectionPattern").Enabled);
+                Type(form, "tbSrcSingular", "cahier");
+                Assert.True(Ui.Find<ComboBox>(form, "cbSrcInflectionPattern").Enabled);
+                Assert.Equal("(Normal)", Pattern(form));
+                Ui.Find<Button>(form, "btCancel").PerformClick();
+            });
+        }
+
+        [Fact]
         public void E3_AnEntryThatExistsAsksBeforeReplacing()
         {
             Add(English("cat", "(Add -s)", "猫"));
@@ -204,6 +236,11 @@ namespace Tests
             Entry cj1 = new Entry(new EntryLanguage("ChineseS", "Noun", null, new EntryInflections(null, "猫", null), null), new EntryLanguage("Japanese", "Noun", null, new EntryInflections(null, "猫", null), null));
             Entry cj2 = new Entry(new EntryLanguage("ChineseS", "Noun", null, new EntryInflections(null, "狗", null), null), new EntryLanguage("Japanese", "Noun", null, new EntryInflections(null, "猫", null), null));
             Assert.False(Cmp.CompareEntry(cj1, cj2, true));
+
+            // Korean and Russian: the singular alone; a side without inflections counts as empty.
+            Entry kj1 = new Entry(new EntryLanguage("Korean", "Noun", null, new EntryInflections(null, "고양이", null), null), new EntryLanguage("Japanese", null, null, null, null));
+            Entry kj2 = new Entry(new EntryLanguage("Korean", "Noun", null, new EntryInflections(null, "고양이", null), null), new EntryLanguage("Japanese", null, null, new EntryInflections(null, "猫", null), null));
+            Assert.False(Cmp.CompareEntry(kj1, kj2, false));
 
             Assert.False(Cmp.CompareEntry(English("cat", "(Add -s)", "猫"), jc1, true));
             Assert.True(Cmp.CompareEntry(null, null, false));

@@ -153,9 +153,8 @@ namespace DalleTia.MultiDictionaryBrowser
 				}
 				else if (langPair == "English to Russian" || langPair == "Russian to English" || langPair == "Japanese to Korean" || langPair == "Korean to Japanese")
 				{
-					// This reads Inflections without a null check, so a null Inflections on either
-					// side throws here.
-					if (!Cmp.CompareString(c1.Inflections.Singular, c2.Inflections.Singular))
+					// A side without Inflections counts as an empty singular.
+					if (!Cmp.CompareString(c1.Inflections?.Singular, c2.Inflections?.Singular))
 					{
 						return false;
 					}

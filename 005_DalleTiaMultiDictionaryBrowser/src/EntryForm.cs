@@ -376,6 +376,16 @@ namespace DalleTia.MultiDictionaryBrowser
                     lsrc = new EntryLanguage(pair[0], c_Noun, null, src, null);
                     ltrg = new EntryLanguage(pair[1], c_Noun, null, trg, null);
                 }
+                else if (curPair == "Korean to Japanese" || curPair == "Japanese to Korean" ||
+                         curPair == "English to Russian" || curPair == "Russian to English")
+                {
+                    // Load reads these pairs back from Inflections.Singular as well.
+                    src = new EntryInflections(null, tbSrcSingular.Text, null);
+                    trg = new EntryInflections(null, tbTrgSingular.Text, null);
+
+                    lsrc = new EntryLanguage(pair[0], c_Noun, null, src, null);
+                    ltrg = new EntryLanguage(pair[1], null, null, trg, null);
+                }
                 else
                 {
                     src = new EntryInflections(tbSrcSingular.Text, null, null);
@@ -384,8 +394,7 @@ namespace DalleTia.MultiDictionaryBrowser
                     if (pair[0] == "English")
                     {
                         // When the pattern list is hidden or empty, SelectedItem is null and the
-                        // pattern is stored as null. This is the case for the Korean and Russian
-                        // pairs.
+                        // pattern is stored as null.
                         EntryAttrItem itePattern = (EntryAttrItem)cbSrcInflectionPattern.SelectedItem;
                         lsrc = new EntryLanguage(pair[0], c_Noun, (itePattern != null) ? itePattern.Value : null, src, null );
                     }
@@ -481,12 +490,13 @@ namespace DalleTia.MultiDictionaryBrowser
 
                 Array ary = (Array)m_entryHelper.GetSourcePattern(m_xlateHelper.GetCurrentEngine(), m_xlateHelper.GetCurrentEnginePair(), src, pos, gender);
                 // When the helper returns no patterns, the list stays cleared and the combo box is
-                // disabled.
+                // disabled until a later word has patterns.
                 if (ary == null || ary.Length <= 0)
                 {
                     cbSrcInflectionPattern.Enabled = false;
                     return;
                 }
+                cbSrcInflectionPattern.Enabled = true;
 
                 foreach (string pattern in ary)
                 {
@@ -545,12 +555,14 @@ namespace DalleTia.MultiDictionaryBrowser
             if (tbSrcInflection.Visible)
             {
                 Array ary = (Array)m_entryHelper.GetSourceInflectWord(m_xlateHelper.GetCurrentEngine(), m_xlateHelper.GetCurrentEnginePair(), src, pos, gender, pat);
-                // With no forms the preview is disabled and keeps its previous text.
+                // With no forms the preview is cleared and disabled until a later word has forms.
                 if (ary == null || ary.Length <= 0)
                 {
+                    tbSrcInflection.Text = "";
                     tbSrcInflection.Enabled = false;
                     return;
                 }
+                tbSrcInflection.Enabled = true;
 
                 // Non-empty forms are joined one per line, so {"box", "", "boxes"} gives
                 // "box\r\nboxes" with no blank line.
@@ -585,6 +597,7 @@ namespace DalleTia.MultiDictionaryBrowser
                     cbSrcGender.Enabled = false;
                     return;
                 }
+                cbSrcGender.Enabled = true;
 
                 foreach (string gender in ary)
                 {
