@@ -16,6 +16,5 @@ sqlite3 "$FAVO_INSTALL/DotNetModules/Favo.db" < "$root/006_FavoSpeechLib/DotNetM
 csharp -e '
 var key = @"SOFTWARE\DalleTia_Corp\KoryaV22\ProductInfo";
 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key).SetValue("InstallFolder", System.Environment.GetEnvironmentVariable("FAVO_INSTALL"));
-Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).SetValue("UserPathRoot", System.Environment.GetEnvironmentVariable("FAVO_USERROOT"));
-Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DalleTia_Corp\KoryaV22").SetValue("InstallFolder", System.Environment.GetEnvironmentVariable("FAVO_INSTALL"));'
+Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key).SetValue("UserPathRoot", System.Environment.GetEnvironmentVariable("FAVO_USERROOT"));'
 echo "installed: $FAVO_INSTALL (user data: $FAVO_USERROOT)"

@@ -7,7 +7,7 @@ namespace Tests
     public class FavoDatabaseTests
     {
         [Fact]
-        public void InsertFavoListTellsADuplicateFromAMissingConnection()
+        public void WritesTellADuplicateFromAMissingConnection()
         {
             FavoSetup setup = new FavoSetup();
             FavoSetup.CreateDatabase(setup.UserDatabase);
@@ -26,7 +26,9 @@ namespace Tests
 
             helper.terminateSQL();
             Assert.False(helper.VisibleSQLiteConnection());
-            Assert.False(new FavoSpeechDBHelper().initSQL(setup.UserRoot + "/missing.db", false));
+            FavoSpeechDBHelper missing = new FavoSpeechDBHelper();
+            Assert.False(missing.initSQL(setup.UserRoot + "/missing.db", false));
+            Assert.False(missing.DeleteRegList("お気に入り", 1));
         }
 
         [Fact]

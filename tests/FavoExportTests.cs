@@ -66,10 +66,12 @@ namespace Tests
         [Fact]
         public void F8_ExportsTheCheckedTargetsAsMp3()
         {
-            Check(0, 2);
+            // A row without text writes nothing and does not hold up the next one.
+            m_form.m_RegInfos[1]._sTarget = "";
+            Check(0, 1, 2);
             Export("list");
 
-            Assert.Equal(2, m_form.m_nMaxCntOutput);
+            Assert.Equal(3, m_form.m_nMaxCntOutput);
             Assert.Equal(new[] { "list_1.mp3", "list_3.mp3" }, Directory.GetFiles(m_output).Select(Path.GetFileName).OrderBy(f => f));
             Assert.All(Directory.GetFiles(m_output), f => Assert.True(IsMp3(f)));
         }

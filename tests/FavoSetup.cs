@@ -31,7 +31,6 @@ namespace Tests
 
             string key = FavoSpeechForm.fKoryaProductInfoKey;
             Registry.LocalMachine.CreateSubKey(key).SetValue("InstallFolder", InstallFolder);
-            Registry.LocalMachine.CreateSubKey(FavoSpeechForm.fKoryaInfoKey).SetValue("InstallFolder", InstallFolder);
             Registry.CurrentUser.CreateSubKey(key).SetValue("UserPathRoot", UserRoot);
         }
 

@@ -69,6 +69,7 @@ namespace FavoSpeech
                 // callTA 1.
                 EditSourceTargetForm editst = new EditSourceTargetForm(this.m_favoSpeechForm, "", result[0], result[1], strLanguagePair, "", "", "", -1, 0, 1, false, m_favoSpeechForm.m_FavoInfos);
                 editst.ShowDialog(this.m_favoSpeechForm);
+                editst.Dispose();
             }
 
         }

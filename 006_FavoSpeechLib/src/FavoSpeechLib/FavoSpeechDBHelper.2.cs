@@ -91,8 +91,9 @@ namespace FavoSpeechLib
                         favoinfos.Add(favoinfo);
                         bReturn = true;
                     }
-                    xDataReader.Close();
                 }
+                if (xDataReader != null)
+                    xDataReader.Close();
             }
             return bReturn;
         }
@@ -174,6 +175,8 @@ namespace FavoSpeechLib
                         _sqlConnInfo.ExecuteNonQuery(SQLText);
                     }
                 }
+                if (xDataReader != null)
+                    xDataReader.Close();
                 // Both sortid and name must match, so a sortid that no longer fits the name
                 // deletes nothing.
                 SQLText = "DELETE FROM FavoInfo WHERE FavoInfo.SortID = " + sortid + " and FavoInfo.FavoName = " + _sqlConnInfo.SafeSqlLiteral(favoname) + "";
@@ -245,8 +248,9 @@ namespace FavoSpeechLib
                         reginfo.Add(reg);
                         bReturn = true;
                     }
-                    xDataReader.Close();
                 }
+                if (xDataReader != null)
+                    xDataReader.Close();
             }
             return bReturn;
         }
@@ -278,6 +282,8 @@ namespace FavoSpeechLib
                     xDataReader.Read();
                     sortid = MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) + 1;
                 }
+                if (xDataReader != null)
+                    xDataReader.Close();
                 // The insert uses two statements. If the second fails, the row keeps only these
                 // columns and false is returned.
                 SQLText = "insert into RegInfo (SortID, Pair, PairJP, FavoName, Source, Target) VALUES (" + sortid + " , " + _sqlConnInfo.SafeSqlLiteral(pair) + " , " + _sqlConnInfo.SafeSqlLiteral(pairJP) + " , " + _sqlConnInfo.SafeSqlLiteral(favoname) + " , " + _sqlConnInfo.SafeSqlLiteral(source) + " , " + _sqlConnInfo.SafeSqlLiteral(target) + " )";
@@ -353,7 +359,7 @@ namespace FavoSpeechLib
 
             // SQLite 接続チェック
             bool bReturn = true;
-            if (VisibleSQLiteConnection() && _sqlConnInfo.ExecuteNonQuery(SQLText) <= 0)
+            if (!VisibleSQLiteConnection() || _sqlConnInfo.ExecuteNonQuery(SQLText) <= 0)
             {//データベースの削除に失敗しました。
                 bReturn = false;
             }
@@ -372,6 +378,8 @@ namespace FavoSpeechLib
                         _sqlConnInfo.ExecuteNonQuery(SQLText);
                     }
                 }
+                if (xDataReader != null)
+                    xDataReader.Close();
             }
             return bReturn;
         }

@@ -121,7 +121,7 @@ namespace FavoSpeechLib
                 {
                     using (SQLiteCommand cmd = m_CustomConnection.CreateCommand())
                     {
-                        cmd.CommandText = "DELETE FROM t_reglist WHERE f_favoname LIKE @favoname"
+                        cmd.CommandText = "DELETE FROM t_reglist WHERE f_favoname = @favoname"
                             + ";";
                         cmd.Parameters.AddWithValue("@favoname", favoname);
                         afterCnt = cmd.ExecuteNonQuery();

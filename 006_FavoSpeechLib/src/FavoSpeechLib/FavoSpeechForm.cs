@@ -230,6 +230,7 @@ namespace FavoSpeechLib
                 // callTA is 1 here, 0 from the add button and 2 from a double-click edit.
                 EditSourceTargetForm editst = new EditSourceTargetForm(this, "", result[0], result[1], strLanguagePair, "", "", "", -1, 0, 1, false, m_FavoInfos);
                 editst.ShowDialog(this);
+                editst.Dispose();
             }
         }
         #endregion
@@ -809,6 +810,12 @@ namespace FavoSpeechLib
                 // speed and output mode.
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(fXlateHelper);
             }
+            // 音声認識エンジンを解放する
+            if (engine != null)
+            {
+                engine.Dispose();
+                engine = null;
+            }
             // 状態を保存
             SaveState();
         }
@@ -1165,7 +1172,8 @@ namespace FavoSpeechLib
             try
             {
                 // An unsupported language and a failed Speak both show the same help-linked
-                // message for the current OS.
+                // message for the current OS. The export runs this on its worker thread, so the
+                // messages are shown on the window's own thread.
                 if (fSpeechSynthesizerHelper.ValidSpeechLanguage(lang))
                 {
                     //Cancels the speech, if any.
@@ -1173,17 +1181,17 @@ namespace FavoSpeechLib
                     if (!fSpeechSynthesizerHelper.Speak(lang, text))
                     {
                         // 言語ファイルが無かった場合の処理    
-                        ShowMessage(m_sHelpFileName, lvxMSG6);
+                        this.Invoke((MethodInvoker)delegate { ShowMessage(m_sHelpFileName, lvxMSG6); });
                     }
                 }
                 else
                 {
-                    ShowMessage(m_sHelpFileName, lvxMSG6);
+                    this.Invoke((MethodInvoker)delegate { ShowMessage(m_sHelpFileName, lvxMSG6); });
                 }
             }
             catch (Exception ex)
             {
-                MyMessageBox.Show(this, ("音声合成エラーが発生しました。\r\n--------------------------\r\n" + ex.Message), FavoSpeechLibInfo.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.Invoke((MethodInvoker)delegate { MyMessageBox.Show(this, ("音声合成エラーが発生しました。\r\n--------------------------\r\n" + ex.Message), FavoSpeechLibInfo.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Warning); });
             }
         }
         #endregion
@@ -1394,7 +1402,7 @@ namespace FavoSpeechLib
                 // The help file lives under DotNetModules in the install folder read from
                 // LocalMachine, and contents is a topic path inside it. Any exception returns
                 // false.
-                path = FavoSpeechRegHelper.getInstance().GetRegistryNameValue(false, fKoryaInfoKey, fKoryaInstallFolderName, "")
+                path = FavoSpeechRegHelper.getInstance().GetRegistryNameValue(false, fKoryaProductInfoKey, fKoryaInstallFolderName, "")
                     + "\\" + fKoryaInstallDotnetModules + "\\" + fHelpFileName;
 
                 System.Windows.Forms.Help.ShowHelp(null, path, contents);

@@ -505,11 +505,15 @@ namespace FavoSpeechLib
                             // stay within 0 to 20. The default of 10 gives Rate 0, the normal
                             // speaking speed.
                             this.m_Synthesizer.Rate = FavoSpeechLibInfo.STATE_Speed - 10 ;
-                            // With empty text nothing is spoken, yet the method still returns
-                            // true.
+                            // With empty text nothing is spoken: the run ends at once as a
+                            // completed speech would end it, and true is still returned.
                             if (!String.IsNullOrEmpty(text))
                             {
                                 this.m_Synthesizer.SpeakAsync(text);
+                            }
+                            else
+                            {
+                                synth_SpeakCompleted(this.m_Synthesizer, null);
                             }
                             return true;
                         }
@@ -568,14 +572,16 @@ namespace FavoSpeechLib
             {
                 if (File.Exists(m_WavFile))
                 {
-                    var mediaReader = new NAudio.Wave.MediaFoundationReader(m_WavFile);
-                    var mediaType = NAudio.Wave.MediaFoundationEncoder.SelectMediaType(NAudio.MediaFoundation.AudioSubtypes.MFAudioFormat_MP3, mediaReader.WaveFormat, mediaReader.WaveFormat.BitsPerSample);
-
-                    using (var encoder = new NAudio.Wave.MediaFoundationEncoder(mediaType))
+                    using (var mediaReader = new NAudio.Wave.MediaFoundationReader(m_WavFile))
                     {
-                        // The MP3 always takes m_FileName, and m_OutPutPash must be a folder path
-                        // without a trailing separator.
-                        encoder.Encode(m_OutPutPash + "\\" + m_FileName + ".mp3", mediaReader);
+                        var mediaType = NAudio.Wave.MediaFoundationEncoder.SelectMediaType(NAudio.MediaFoundation.AudioSubtypes.MFAudioFormat_MP3, mediaReader.WaveFormat, mediaReader.WaveFormat.BitsPerSample);
+
+                        using (var encoder = new NAudio.Wave.MediaFoundationEncoder(mediaType))
+                        {
+                            // The MP3 always takes m_FileName, and m_OutPutPash must be a folder path
+                            // without a trailing separator.
+                            encoder.Encode(m_OutPutPash + "\\" + m_FileName + ".mp3", mediaReader);
+                        }
                     }
 
                     if (File.Exists(m_WavFile))

@@ -157,6 +157,7 @@ namespace FavoSpeechLib
 			// missing parent keys.
 			RegistryKey objAppKey = Registry.LocalMachine.CreateSubKey(KeyPath);
 			objAppKey.SetValue(name, nValue);
+			objAppKey.Close();
 		}
 		private void CreateKey(bool currentUser, string KeyPath, string name, int nValue)
 		{
@@ -164,17 +165,20 @@ namespace FavoSpeechLib
 			{
 				RegistryKey objAppKey = Registry.CurrentUser.CreateSubKey(KeyPath);
 				objAppKey.SetValue(name, nValue);
+				objAppKey.Close();
 			}
 			else
 			{
 				RegistryKey objAppKey = Registry.LocalMachine.CreateSubKey(KeyPath);
 				objAppKey.SetValue(name, nValue);
+				objAppKey.Close();
 			}
 		}
 		private void CreateKey(string KeyPath, string name, string sValue)
 		{
 			RegistryKey objAppKey = Registry.LocalMachine.CreateSubKey(KeyPath);
 			objAppKey.SetValue(name, sValue);
+			objAppKey.Close();
 		}
 		private void CreateKey(bool currentUser, string KeyPath, string name, string sValue)
 		{
@@ -182,11 +186,13 @@ namespace FavoSpeechLib
 			{
 				RegistryKey objAppKey = Registry.CurrentUser.CreateSubKey(KeyPath);
 				objAppKey.SetValue(name, sValue);
+				objAppKey.Close();
 			}
 			else
 			{
 				RegistryKey objAppKey = Registry.LocalMachine.CreateSubKey(KeyPath);
 				objAppKey.SetValue(name, sValue);
+				objAppKey.Close();
 			}
 		}
 		#endregion

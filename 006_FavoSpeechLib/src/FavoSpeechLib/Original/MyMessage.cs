@@ -76,13 +76,16 @@ namespace FavoSpeechLib.Original
             // its window on.
             IntPtr threadId = WinAPI.GetCurrentThreadId();
 
-            // スレッド用のフック
+            // スレッド用のフック (the delegate is kept alive until the box has closed)
+            WinAPI.HOOKPROC hookProc = new WinAPI.HOOKPROC(HookProc);
             m_hHook = WinAPI.SetWindowsHookEx(
-                WinAPI.WH_CBT, new WinAPI.HOOKPROC(HookProc), hwndOwner, threadId);
+                WinAPI.WH_CBT, hookProc, hwndOwner, threadId);
 
             // メッセージボックスを表示
-            return System.Windows.Forms.MessageBox.Show(
+            DialogResult result = System.Windows.Forms.MessageBox.Show(
                 m_ownerWindow, messageBoxText, caption, button, icon);
+            GC.KeepAlive(hookProc);
+            return result;
         }
         //---------- メッセージボックスを表示 -------------------
 
@@ -94,13 +97,16 @@ namespace FavoSpeechLib.Original
                 m_ownerWindow.Handle, GWL_HINSTANCE);
             IntPtr threadId = WinAPI.GetCurrentThreadId();
 
-            // スレッド用のフック
+            // スレッド用のフック (the delegate is kept alive until the box has closed)
+            WinAPI.HOOKPROC hookProc = new WinAPI.HOOKPROC(HookProc);
             m_hHook = WinAPI.SetWindowsHookEx(
-                WinAPI.WH_CBT, new WinAPI.HOOKPROC(HookProc), hwndOwner, threadId);
+                WinAPI.WH_CBT, hookProc, hwndOwner, threadId);
 
             // メッセージボックスを表示
-            return System.Windows.Forms.MessageBox.Show(
+            DialogResult result = System.Windows.Forms.MessageBox.Show(
                 m_ownerWindow, messageBoxText, caption, button, icon, defbutton);
+            GC.KeepAlive(hookProc);
+            return result;
         }
         //--------------------------------------------
 

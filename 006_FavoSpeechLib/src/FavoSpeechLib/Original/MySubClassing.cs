@@ -42,7 +42,8 @@ namespace FavoSpeechLib.Original
         case (int)WindowMessage.WM_COMMAND:
           break;
         case (int)WindowMessage.WM_GETMINMAXINFO:
-          // WhichIndex -1 uses the fixed minimums, but only when both are non-zero.
+          // WhichIndex -1 uses the fixed minimums, but only when both are non-zero; otherwise the
+          // message is passed on unchanged.
           if ((_mypointlist.WhichIndex == -1) && (_MinWidthDefault != 0) && (_MinHeightDefault != 0))
           {
             MINMAXINFO MyMMInfo = (MINMAXINFO)Marshal.PtrToStructure(m.LParam, typeof(MINMAXINFO));
@@ -54,6 +55,7 @@ namespace FavoSpeechLib.Original
             m.Result = new IntPtr(0);
             return;
           }
+          if (_mypointlist.WhichIndex == -1) break;
           // Entries are read at even positions, so WhichIndex 2 reads Points[4].
           ctrlinfo cinfo = _mypointlist.Points[(_mypointlist.WhichIndex * 2)];
           int[] tbls = cinfo.Tbl;
