@@ -173,31 +173,31 @@ namespace AddinCommonLibrary
                 m_LastTouchRect.Height = 10;
                 int Left, Top, Right, Bottom;
 
-                string szTouchKey, szTouchHyphenato, szTouchAura;
+                string szTouchKey, szTouchHyphenated, szTouchSentence;
                 switch (m_watchCommand)
                 {
                     case WATCHCOMMAND.TRANSLATE:
-                        m_TouchLib.GetText(fEnginePair, fEngineStyle, mousePoint.X, mousePoint.Y, out Left, out Top, out Right, out Bottom, out szTouchKey, out szTouchHyphenato, out szTouchAura);
-                        if ((szTouchAura != null) && (szTouchAura != string.Empty))
+                        m_TouchLib.GetText(fEnginePair, fEngineStyle, mousePoint.X, mousePoint.Y, out Left, out Top, out Right, out Bottom, out szTouchKey, out szTouchHyphenated, out szTouchSentence);
+                        if ((szTouchSentence != null) && (szTouchSentence != string.Empty))
                         {
                             // The same sentence is sent again only when the language pair or style
                             // has changed since it was last shown, so a still mouse does not
                             // retranslate the same sentence on every tick.
-                            if ((szTouchAura != m_lastTouchSentence) || (m_lastTouchLangPair != fEnginePair) || (m_lastTouchTranStyle != fEngineStyle))
+                            if ((szTouchSentence != m_lastTouchSentence) || (m_lastTouchLangPair != fEnginePair) || (m_lastTouchTranStyle != fEngineStyle))
                             {
-                                m_lastTouchSentence = szTouchAura;
+                                m_lastTouchSentence = szTouchSentence;
                                 m_lastTouchLangPair = fEnginePair;
                                 m_lastTouchTranStyle = fEngineStyle;
-                                s = szTouchAura;
+                                s = szTouchSentence;
                                 found = true;
                             }
                         }
                         break;
                     case WATCHCOMMAND.LOOKUP:
-                        m_TouchLib.GetText(fEnginePair, fEngineStyle, mousePoint.X, mousePoint.Y, out Left, out Top, out Right, out Bottom, out szTouchKey, out szTouchHyphenato, out szTouchAura);
+                        m_TouchLib.GetText(fEnginePair, fEngineStyle, mousePoint.X, mousePoint.Y, out Left, out Top, out Right, out Bottom, out szTouchKey, out szTouchHyphenated, out szTouchSentence);
                         // All three strings must be non-empty for a lookup, because each one is
                         // passed on to LookupTouchWord.
-                        if (!string.IsNullOrEmpty(szTouchKey) && !string.IsNullOrEmpty(szTouchHyphenato) && !string.IsNullOrEmpty(szTouchAura))
+                        if (!string.IsNullOrEmpty(szTouchKey) && !string.IsNullOrEmpty(szTouchHyphenated) && !string.IsNullOrEmpty(szTouchSentence))
                         {
                             // A single trailing period is removed from the word and its hyphenated
                             // form before the lookup, so a word at the end of a sentence is looked
@@ -206,9 +206,9 @@ namespace AddinCommonLibrary
                             {
                                 szTouchKey = szTouchKey.Substring(0, szTouchKey.Length - 1);
                             }
-                            if (szTouchHyphenato.EndsWith("."))
+                            if (szTouchHyphenated.EndsWith("."))
                             {
-                                szTouchHyphenato = szTouchHyphenato.Substring(0, szTouchHyphenato.Length - 1);
+                                szTouchHyphenated = szTouchHyphenated.Substring(0, szTouchHyphenated.Length - 1);
                             }
                             // found is set even when the lookup gives nothing new, so the raw word
                             // is then still sent to the lookup panel and the automation fallback
@@ -219,7 +219,7 @@ namespace AddinCommonLibrary
                             // because the user may have changed them since the last call.
                             fXlateHelper.SetEnginePairAndPrefs(fEnginePair, fEngineStyle);
                             string lookedupString;
-                            int lookupresult = fXlateHelper.LookupTouchWord(szTouchKey, szTouchHyphenato, szTouchAura, out lookedupString);
+                            int lookupresult = fXlateHelper.LookupTouchWord(szTouchKey, szTouchHyphenated, szTouchSentence, out lookedupString);
                             if (lookupresult != 0 && !string.IsNullOrEmpty(lookedupString))
                             {
                                 if((lookedupString != m_lastTouchWord) || (m_lastTouchLangPair != fEnginePair) || (m_lastTouchTranStyle != fEngineStyle))
@@ -244,17 +244,17 @@ namespace AddinCommonLibrary
                     {
                         if (currentname == "EXCEL")
                         {
-                            int encourage;
+                            int lookup;
                             // The spreadsheet helper receives 1 for a word lookup and 0 for a
                             // translation.
                             if (m_watchCommand== WATCHCOMMAND.LOOKUP)
                             {
-                                encourage = 1;
+                                lookup = 1;
                             }else
                             {
-                                encourage = 0;
+                                lookup = 0;
                             }
-                            s = fexcelhelper.GetTouchWord(encourage, point.X, point.Y);
+                            s = fexcelhelper.GetTouchWord(lookup, point.X, point.Y);
                         }
                         else
                         {
@@ -953,8 +953,8 @@ namespace AddinCommonLibrary
                 // If the current pair is not in the list, index is -1 and GetValue throws, which
                 // gives false.
                 int index = Array.IndexOf(fEnginePairs, fEnginePair);
-                string fEnginePairUI = (string)fEnginePairsUI.GetValue(index);
-                fVBAHelper.ShowCancelDialog(fEnginePairUI);
+                string enginePairUI = (string)fEnginePairsUI.GetValue(index);
+                fVBAHelper.ShowCancelDialog(enginePairUI);
             }
             catch
             {

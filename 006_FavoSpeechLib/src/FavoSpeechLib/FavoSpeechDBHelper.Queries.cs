@@ -53,10 +53,10 @@ namespace FavoSpeechLib
         /// <returns></returns>
         public bool initSQL(string SQLDatabaseFile, bool doAsyncConnection)
         {
-            bool aboveOnly = SetConInfo(SQLDatabaseFile, doAsyncConnection);
+            bool bReturn = SetConInfo(SQLDatabaseFile, doAsyncConnection);
             m_CustomConnection = _sqlConnInfo.Connection;
 
-            return aboveOnly;
+            return bReturn;
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace FavoSpeechLib
                     {
                         favoinfo = new FavoInfo();
 
-                        favoinfo._nSortID = MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]);
+                        favoinfo._nSortID = ConvertHelper.SafeConvertToInt(xDataReader["SortID"]);
                         favoinfo._sFavoName = Convert.ToString(xDataReader["FavoName"]);
 
                         favoinfos.Add(favoinfo);
@@ -132,7 +132,7 @@ namespace FavoSpeechLib
                     if ((xDataReader != null) && xDataReader.HasRows)
                     {
                         xDataReader.Read();
-                        sortid = MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) + 1;
+                        sortid = ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) + 1;
                     }
                     SQLText = "insert into FavoInfo (SortID, FavoName) VALUES (" + sortid + " , " + _sqlConnInfo.SafeSqlLiteral(favoname) + " )";
 
@@ -171,7 +171,7 @@ namespace FavoSpeechLib
                     while (xDataReader.Read())
                     {//登録リストに含まれている対訳を削除する
                         // Each entry is matched by SortID, category and source text.
-                        SQLText = "DELETE FROM RegInfo WHERE RegInfo.SortID = " + MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) + " and RegInfo.FavoName = " + _sqlConnInfo.SafeSqlLiteral(favoname) + " and RegInfo.Source = " + _sqlConnInfo.SafeSqlLiteral(Convert.ToString(xDataReader["Source"])) + " ";
+                        SQLText = "DELETE FROM RegInfo WHERE RegInfo.SortID = " + ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) + " and RegInfo.FavoName = " + _sqlConnInfo.SafeSqlLiteral(favoname) + " and RegInfo.Source = " + _sqlConnInfo.SafeSqlLiteral(Convert.ToString(xDataReader["Source"])) + " ";
                         _sqlConnInfo.ExecuteNonQuery(SQLText);
                     }
                 }
@@ -192,7 +192,7 @@ namespace FavoSpeechLib
                             // Ascending order is required. After deleting 3 of 1..5, 4 becomes 3
                             // and then 5 becomes 4. In descending order 5 would become 4, and then
                             // both rows with SortID 4 would move to 3.
-                            SQLText = "UPDATE FavoInfo SET SortID = " + (MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) - 1) + " WHERE FavoInfo.SortID = " + MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) + "";
+                            SQLText = "UPDATE FavoInfo SET SortID = " + (ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) - 1) + " WHERE FavoInfo.SortID = " + ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) + "";
                             _sqlConnInfo.ExecuteNonQuery(SQLText);
                         }
                     }
@@ -233,14 +233,14 @@ namespace FavoSpeechLib
                         reg = new RegInfo();
 
                         reg._sFavoName = Convert.ToString(xDataReader["FavoName"]);
-                        reg._nSortID = MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]);
+                        reg._nSortID = ConvertHelper.SafeConvertToInt(xDataReader["SortID"]);
                         reg._sPair = Convert.ToString(xDataReader["Pair"]);
                         reg._sPairJP = Convert.ToString(xDataReader["PairJP"]);
                         reg._sSource = Convert.ToString(xDataReader["Source"]);
                         reg._sSourceJP = Convert.ToString(xDataReader["SourceJP"]);
                         reg._sTarget = Convert.ToString(xDataReader["Target"]);
                         reg._sTargetJP = Convert.ToString(xDataReader["TargetJP"]);
-                        reg._nSpeechCnt = MessageBoxResult.SafeConvertToInt(xDataReader["Speech_Cnt"]);
+                        reg._nSpeechCnt = ConvertHelper.SafeConvertToInt(xDataReader["Speech_Cnt"]);
                         reg._sRegDate = Convert.ToString(xDataReader["RegDate"]);
                         reg._sSpeechDate = Convert.ToString(xDataReader["Speech_Date"]);
                         reg._bCheckBox = false;
@@ -280,7 +280,7 @@ namespace FavoSpeechLib
                 if ((xDataReader != null) && xDataReader.HasRows)
                 {
                     xDataReader.Read();
-                    sortid = MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) + 1;
+                    sortid = ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) + 1;
                 }
                 if (xDataReader != null)
                     xDataReader.Close();
@@ -374,7 +374,7 @@ namespace FavoSpeechLib
                     {
                         // Later entries are shifted down by RegInfoID, so each row is updated once
                         // in any order. Deleting 2 of 1..4 turns 3 and 4 into 2 and 3.
-                        SQLText = "UPDATE RegInfo SET SortID = " + (MessageBoxResult.SafeConvertToInt(xDataReader["SortID"]) - 1) + " where RegInfo.RegInfoID = " + MessageBoxResult.SafeConvertToInt(xDataReader["RegInfoID"]);
+                        SQLText = "UPDATE RegInfo SET SortID = " + (ConvertHelper.SafeConvertToInt(xDataReader["SortID"]) - 1) + " where RegInfo.RegInfoID = " + ConvertHelper.SafeConvertToInt(xDataReader["RegInfoID"]);
                         _sqlConnInfo.ExecuteNonQuery(SQLText);
                     }
                 }

@@ -62,7 +62,7 @@ namespace FavoSpeechLib
         }
         else
         {
-          nreturn = MessageBoxResult.SafeConvertToInt(objval);
+          nreturn = ConvertHelper.SafeConvertToInt(objval);
         }
         regKey.Close();
       }

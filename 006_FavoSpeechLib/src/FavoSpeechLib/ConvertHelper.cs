@@ -5,7 +5,7 @@ namespace FavoSpeechLib
     /// <summary>
     /// データベースやレジストリから読んだ値の変換
     /// </summary>
-    public class MessageBoxResult
+    public class ConvertHelper
     {
         /// <summary>
         /// 整数に変換する。null、DBNull、数値でない文字列は 0 になる。
