@@ -526,7 +526,7 @@ namespace DalleTia.MultiDictionaryBrowser
                     {
                         if (ite.Value == pat)
                         {
-                            cbSrcInflectionPattern.SelectedItem = (object)ite;
+                            cbSrcInflectionPattern.SelectedItem = ite;
                             retPat = ite.Value;
                             break;
                         }
@@ -622,7 +622,7 @@ namespace DalleTia.MultiDictionaryBrowser
                     {
                         if (ite.Value == gender)
                         {
-                            cbSrcGender.SelectedItem = (object)ite;
+                            cbSrcGender.SelectedItem = ite;
                             retGender = ite.Value;
                             break;
                         }
@@ -680,7 +680,7 @@ namespace DalleTia.MultiDictionaryBrowser
                     {
                         if (ite.Value == gender)
                         {
-                            cbTrgGender.SelectedItem = (object)ite;
+                            cbTrgGender.SelectedItem = ite;
                             retGender = ite.Value;                        
                             break;
                         }

@@ -711,7 +711,7 @@ namespace DalleTia.MultiDictionaryBrowser
 			{
 				// Uses an exact match (about=false), so the old entry must agree on every field
 				// that counts for its language pair.
-				index = IndexOf((Entry)oldEntry, false);
+				index = IndexOf(oldEntry, false);
                 if (index >= 0)
 				{
 					if (newEntry == null)
@@ -720,7 +720,7 @@ namespace DalleTia.MultiDictionaryBrowser
 					}
 					else
 					{
-						Replace(index, (Entry)newEntry);
+						Replace(index, newEntry);
 						doSort = true;
 					}
 				}

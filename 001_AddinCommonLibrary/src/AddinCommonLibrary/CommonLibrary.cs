@@ -262,7 +262,7 @@ namespace AddinCommonLibrary
                             if (automationElement.TryGetCurrentPattern(TextPattern.Pattern, out obj))
                             {
                                 TextPattern textPattern = (TextPattern)obj;
-                                TextPatternRange textPatternRange = textPattern.RangeFromPoint(new System.Windows.Point((double)point.X, (double)point.Y));
+                                TextPatternRange textPatternRange = textPattern.RangeFromPoint(new System.Windows.Point(point.X, point.Y));
                                 if (textPatternRange != null)
                                 {
                                     switch (m_watchCommand)

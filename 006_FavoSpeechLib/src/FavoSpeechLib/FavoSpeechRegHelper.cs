@@ -19,7 +19,7 @@ namespace FavoSpeechLib
         /// </summary>
         public void SetProfileInt(string directorykey, string keyname, int value)
         {
-            m_RegKey = (RegistryKey)Registry.CurrentUser.CreateSubKey(directorykey);
+            m_RegKey = Registry.CurrentUser.CreateSubKey(directorykey);
             if (m_RegKey != null)
             {
                 m_RegKey.SetValue(keyname, value);
@@ -29,7 +29,7 @@ namespace FavoSpeechLib
 
         public void SetProfileString(string directorykey, string keyname, string value)
         {
-            m_RegKey = (RegistryKey)Registry.CurrentUser.CreateSubKey(directorykey);
+            m_RegKey = Registry.CurrentUser.CreateSubKey(directorykey);
             if (m_RegKey != null)
             {
                 m_RegKey.SetValue(keyname, value);
