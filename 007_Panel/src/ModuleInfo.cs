@@ -172,11 +172,8 @@ namespace Panel
         /// CMDID_OPENFILE tells the browser that the argument is a file path.
         /// </summary>
         public void SmartBrowserTranslateFileCommand(string strPath, string languagePair, string styleName) {
-            VersionHelper.COMMANDCODE cc;
-            cc = VersionHelper.COMMANDCODE.CMDID_OPENFILE;
-
             fXlateHelper.LaunchKoryaAppletEx(kProgID_SmartBrowser,
-                                             (int)cc, 
+                                             (int)VersionHelper.COMMANDCODE.CMDID_OPENFILE, 
                                              strPath, 
                                              languagePair, 
                                              styleName);
@@ -187,11 +184,8 @@ namespace Panel
         /// "12\t345".
         /// </summary>
         public void SmartBrowserTranslateMailCommand(UInt32 folderId, UInt32 messageId, string languagePair, string styleName) {
-            VersionHelper.COMMANDCODE cc;
-                        cc = VersionHelper.COMMANDCODE.CMDID_QUEUED;
-
             fXlateHelper.LaunchKoryaAppletEx(kProgID_SmartBrowser, 
-                                            (int)cc, 
+                                            (int)VersionHelper.COMMANDCODE.CMDID_QUEUED, 
                                              string.Format("{0}\t{1}",folderId,messageId),
                                              languagePair, 
                                              styleName);
@@ -281,14 +275,12 @@ namespace Panel
         }
 
         public void SpeechTextCommand(string language, string text) {
-            VersionHelper.COMMANDCODE cc = VersionHelper.COMMANDCODE.CMDID_TOOLS_SPEAK_TASSIST_SELECTIVE;
-            fXlateHelper.LaunchKoryaApplet(kProgID_LVAgent, (int)cc, text, language);
+            fXlateHelper.LaunchKoryaApplet(kProgID_LVAgent, (int)VersionHelper.COMMANDCODE.CMDID_TOOLS_SPEAK_TASSIST_SELECTIVE, text, language);
         }
 
         public void SpeechSettings(string language) {
-            VersionHelper.COMMANDCODE cc = VersionHelper.COMMANDCODE.CMDID_TOOLS_SPEAK_OPTION;
             // The empty text argument asks for the settings dialog with nothing to speak.
-            fXlateHelper.LaunchKoryaApplet(kProgID_LVAgent, (int)cc, "", language);
+            fXlateHelper.LaunchKoryaApplet(kProgID_LVAgent, (int)VersionHelper.COMMANDCODE.CMDID_TOOLS_SPEAK_OPTION, "", language);
         }
 
         /// <summary>
@@ -358,8 +350,7 @@ namespace Panel
         }
 
         public bool IsInstalledCxJ() {
-            System.Type type = Type.GetTypeFromProgID(kProgID_CxJDictionaryBrowser);
-            return (type != null);
+            return (Type.GetTypeFromProgID(kProgID_CxJDictionaryBrowser) != null);
         }
 
         public bool IsInstalledMultiDB() {
@@ -387,8 +378,7 @@ namespace Panel
             try {
                 Type dictType = Type.GetTypeFromProgID(kProgID_LVDictionary);
                 Object dictObj = Activator.CreateInstance(dictType);
-                Object[] argsDict = null;
-                argsDict = new Object[2];
+                Object[] argsDict = new Object[2];
                 argsDict[0] = 0;
                 argsDict[1] = strText;
                 dictObj.GetType().InvokeMember("Command", BindingFlags.InvokeMethod,
@@ -396,8 +386,7 @@ namespace Panel
                 // The returned handle must be a boxed int, or the cast throws and is swallowed.
                 int hwnd = (int)dictObj.GetType().InvokeMember("GetHwnd", BindingFlags.InvokeMethod,
                                                     null, dictObj, null);
-                IntPtr hWnd = new IntPtr(hwnd);
-                SetForegroundWindow(hWnd);
+                SetForegroundWindow(new IntPtr(hwnd));
             } catch { }
         }
 

@@ -177,7 +177,7 @@ namespace Panel
         private void AddCascadeLangMenu(string pair) {
             string[] Pair = SplitLanguagePair(pair);
             int srcIndex = AddCascadeSrcMenu(Pair[0]);
-            int trgIndex = AddCascadeTrgMenu(srcIndex, Pair[1]);
+            AddCascadeTrgMenu(srcIndex, Pair[1]);
         }
         /// <summary>
         /// Source items are sorted by order and reused when already present. Their tag holds only
@@ -470,8 +470,7 @@ namespace Panel
                     item.IsChecked = false;
                     foreach (MenuItem sItem in item.Items) {
                         if (sItem != null) {
-                            MenuItem subItem = sItem;
-                            subItem.IsChecked = false;
+                            sItem.IsChecked = false;
                         }
                     }
                 }

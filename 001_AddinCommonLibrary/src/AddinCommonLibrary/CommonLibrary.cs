@@ -315,8 +315,7 @@ namespace AddinCommonLibrary
             // Takes the first process with the given name. If none is running, indexing
             // processes[0] throws, which the catch in WatchByTouch absorbs.
             Process[] processes = Process.GetProcessesByName(programname);
-            AutomationElement ownerController = AutomationElement.FromHandle(processes[0].MainWindowHandle);
-            return ownerController;
+            return AutomationElement.FromHandle(processes[0].MainWindowHandle);
         }
 
         /// <summary>
@@ -564,12 +563,10 @@ namespace AddinCommonLibrary
                     {
                         // Engine Pair may not be installed.
                         // Find Available Pair.
-                        foreach (string ss in fSourceLanguages)
+                        foreach (string source in fSourceLanguages)
                         {
-                            string source = ss;
-                            foreach (string tt in fTargetLanguages)
+                            foreach (string target in fTargetLanguages)
                             {
-                                string target = tt;
                                 // Pairs are built as "<source> to <target>", the same form that
                                 // EnginePairToSourceTarget splits apart.
                                 fEnginePair = source + " to " + target;

@@ -396,8 +396,7 @@ namespace FavoSpeechLib
                 //取得に失敗した場合はエラー表示
                 if (string.IsNullOrEmpty(favofilepath) || string.IsNullOrEmpty(m_DataBaseFilePath))
                 {
-                    Exception e = new Exception("データパス情報が見つかりません。");
-                    throw e;
+                    throw new Exception("データパス情報が見つかりません。");
                 }
 
                 //取得したパスにdbファイルが存在しない場合は
@@ -947,8 +946,7 @@ namespace FavoSpeechLib
                 if (styles != null)
                 {
                     m_styles = (Array)styles;
-                    Object uiStyles = fXlateHelper.GetUIPrefsNames2(fCurrentLanguagePair, styles);
-                    m_uiStyles = (Array)uiStyles;
+                    m_uiStyles = (Array)fXlateHelper.GetUIPrefsNames2(fCurrentLanguagePair, styles);
                 }
                 else
                 {

@@ -232,8 +232,6 @@ namespace FavoSpeechLib
         /// <param name="value">進捗度</param>
         public void SetProgressValue(Int32 value)
         {
-            Int32 val = value;
-
             //バーのアニメーションが遅れて
             //滑らかに動かなくなるのを防ぐ対策
             if (value >= 70)
@@ -243,13 +241,13 @@ namespace FavoSpeechLib
                 // example, 80 becomes Maximum 101, Value 81, Value 80, then Maximum 100 again.
                 // Value must stay within 0 to Maximum or the setter throws.
                 this.progressBar.Maximum += 1;
-                this.progressBar.Value = val + 1;
-                this.progressBar.Value = val;
+                this.progressBar.Value = value + 1;
+                this.progressBar.Value = value;
                 this.progressBar.Maximum -= 1;
             }
             else
             {
-                this.progressBar.Value = val;
+                this.progressBar.Value = value;
             }
             this.Refresh();
         }
