@@ -71,25 +71,25 @@ namespace FavoSpeechLib.Original
                     //インデックスの表示
                     e.Value = e.RowIndex + 1;
                     break;
-                case 1:
+                case constIndexCheck:
                     e.Value = ri._bCheckBox;    //チェック
                     break;
                 case 2:
                     e.Value = ri._sPairJP;            //言語ペア
                     break;
-                case 3:
+                case constIndexSource:
                     e.Value = ri._sSource;     //原文
                     break;
-                case 4:
+                case constIndexTarget:
                     e.Value = ri._sTarget;     //訳文
                     break;
-                case 5:
+                case constIndexRegDate:
                     e.Value = ri._sRegDate;    //登録日
                     break;
-                case 6:
+                case constIndexSpeechDate:
                     e.Value = ri._sSpeechDate; //最終読み上げ日
                     break;
-                case 7:
+                case constIndexSpeechCnt:
                     e.Value = ri._nSpeechCnt;      //読み上げ回数
                     break;
             }
