@@ -28,8 +28,7 @@ namespace FavoSpeechLib
     {
         #region 定数定義
         /// <summary>
-        /// Caps the number of categories in button_add_Click. InitializeComponent also uses it as
-        /// the minimum form width, so changing the cap changes the smallest window size.
+        /// Caps the number of categories in button_add_Click.
         /// </summary>
         private const int MAX_CNT_FAVOLIST = 300;
         private const int MAX_CNT_REGLIST = 100;
@@ -2184,7 +2183,7 @@ namespace FavoSpeechLib
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Location = new System.Drawing.Point(600, 400);
             this.MaximizeBox = false;
-            this.MinimumSize = new System.Drawing.Size(MAX_CNT_FAVOLIST, 200);
+            this.MinimumSize = new System.Drawing.Size(300, 200);
             this.Name = "FavoSpeechForm";
             this.Text = "お気に入りリスト";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FavoSpeechForm_FormClosing);
