@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in for the product's installer, which is not here. It registers InstallFolder (HKLM) and
 # UserPathRoot (HKCU) under SOFTWARE\DalleTia_Corp\KoryaV22\ProductInfo in Mono's registry, makes
-# the template <InstallFolder>/DotNetModules/Favo.db from 006's Favo.sql, and makes the user
-# folders that FavoSpeech uses (its database folder and the folder of the speech WAV files).
+# the template <InstallFolder>/DotNetModules/Favo.db from FavoSpeechLib's Favo.sql, and makes the
+# user folders that FavoSpeech uses (its database folder and the folder of the speech WAV files).
 # Usage: stubs/install-favospeech.sh [install folder] [user path root]
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"

@@ -37,7 +37,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_ListsComeFromTheEngineAndAnInstalledPairIsChosen()
+        public void ListsComeFromTheEngineAndAnInstalledPairIsChosen()
         {
             Store("English to Spanish", "English", "Spanish", "");
             m_addin.LoadEngineStatus("Test");
@@ -57,7 +57,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_TwoPairsPickTheFirstInstalledInListOrder()
+        public void TwoPairsPickTheFirstInstalledInListOrder()
         {
             Store("Japanese to Spanish", "Japanese", "Spanish", "");
             m_addin.LoadEngineStatus("Test");
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_IndexChangesKeepPairSourceAndTargetTogether()
+        public void IndexChangesKeepPairSourceAndTargetTogether()
         {
             m_addin.LoadEngineStatus("Test");
             m_addin.InitializeEngines(false);
@@ -103,7 +103,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C3_TheStatusIsReadFromTheRegistryWithDefaults()
+        public void TheStatusIsReadFromTheRegistryWithDefaults()
         {
             m_addin.LoadEngineStatus("Test");
             Assert.Equal("English to Japanese", m_addin.CurrentEnginePair);
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C4_TranslatesWithTheCancelDialog()
+        public void TranslatesWithTheCancelDialog()
         {
             m_addin.LoadEngineStatus("Test");
             m_addin.InitializeEngines(false);
@@ -144,7 +144,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C5_LaunchersSendTheirProgIDAndText()
+        public void LaunchersSendTheirProgIDAndText()
         {
             m_addin.LoadEngineStatus("Test");
             m_addin.CurrentEngineStyle = "General";
@@ -162,7 +162,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C6_TouchSendsTheSentenceOrTheWordToItsPanel()
+        public void TouchSendsTheSentenceOrTheWordToItsPanel()
         {
             m_addin.LoadEngineStatus("Test");
             m_addin.CurrentEngineStyle = "General";
@@ -199,7 +199,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C7_FontsAndDoubleByteLanguages()
+        public void FontsAndDoubleByteLanguages()
         {
             m_addin.LoadEngineStatus("Test");
             string source, target;

@@ -57,7 +57,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E1_NewEntryFollowsTheTypedWordAndIsAddedOnOK()
+        public void NewEntryFollowsTheTypedWordAndIsAddedOnOK()
         {
             Edit(null, "box", delegate(EntryForm form)
             {
@@ -92,7 +92,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E2_AnExistingEntryOpensFilledInAndOKReplacesIt()
+        public void AnExistingEntryOpensFilledInAndOKReplacesIt()
         {
             Add(English("cat", "(Add -s)", "猫"));
             Add(English("dog", "(Add -s)", "犬"));
@@ -109,7 +109,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E2_AKoreanEntryReopensWithWhatWasSaved()
+        public void AKoreanEntryReopensWithWhatWasSaved()
         {
             m_xlate.SetEnginePair("Japanese to Korean");
             Edit(null, "猫", delegate(EntryForm form)
@@ -126,7 +126,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E2_AnEntryWithoutGenderOffersPatternsOnceTheWordChanges()
+        public void AnEntryWithoutGenderOffersPatternsOnceTheWordChanges()
         {
             m_xlate.SetEnginePair("French to English");
             Entry livre = new Entry(new EntryLanguage("French", "Noun", null, new EntryInflections("livre", null, null), null), new EntryLanguage("English", null, null, new EntryInflections("book", null, null), null));
@@ -141,7 +141,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E3_AnEntryThatExistsAsksBeforeReplacing()
+        public void AnEntryThatExistsAsksBeforeReplacing()
         {
             Add(English("cat", "(Add -s)", "猫"));
             Edit(null, "cat", delegate(EntryForm form)
@@ -164,7 +164,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E4_EntriesAreSortedAndSurviveTheXmlExport()
+        public void EntriesAreSortedAndSurviveTheXmlExport()
         {
             EntryArray entries = new EntryArray();
             Assert.Equal(0, entries.UpdateEntry(null, English("dog", "(Add -s)", "犬")));
@@ -184,7 +184,7 @@ namespace Tests
         }
 
         [Fact]
-        public void E5_TheWatcherRelaysTheHelpersChangeEvent()
+        public void TheWatcherRelaysTheHelpersChangeEvent()
         {
             EntryChangeWatcher watcher = new EntryChangeWatcher(m_helper);
             EntryChangeEventArgs seen = null;

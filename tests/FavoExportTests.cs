@@ -64,7 +64,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_ExportsTheCheckedTargetsAsMp3()
+        public void ExportsTheCheckedTargetsAsMp3()
         {
             // A row without text writes nothing and does not hold up the next one.
             m_form.m_RegInfos[1]._sTarget = "";
@@ -77,7 +77,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_OutputMode1ExportsSourceAndTarget()
+        public void OutputMode1ExportsSourceAndTarget()
         {
             FavoSpeechLibInfo.STATE_Output = 1;
             Check(0, 1);
@@ -89,7 +89,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_TheSpeedSetsHowLongTheSpeechLasts()
+        public void TheSpeedSetsHowLongTheSpeechLasts()
         {
             Check(0);
             FavoSpeechLibInfo.STATE_Speed = 0;
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_CancellingTheFileNameStopsTheExport()
+        public void CancellingTheFileNameStopsTheExport()
         {
             Check(0);
             Ui.OnDialog<OutputFilenameForm>(d => Ui.Click(d, "button_cancel"));
@@ -112,7 +112,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_OnWindows81ChineseTRowsAreUncheckedFirst()
+        public void OnWindows81ChineseTRowsAreUncheckedFirst()
         {
             m_form.GetType().GetField("m_sHelpFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m_form, @"html\win8_1.htm");
             Check(0, 3);
@@ -135,7 +135,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F9_SettingsSetSpeedAndModeAndAreKeptInTheRegistry()
+        public void SettingsSetSpeedAndModeAndAreKeptInTheRegistry()
         {
             Ui.OnDialog<Setting_Form>(delegate(Setting_Form dialog)
             {

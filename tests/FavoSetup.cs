@@ -9,7 +9,7 @@ namespace Tests
 {
     /// <summary>
     /// Lays out what the installer would for FavoSpeech, in a new folder for each test: the
-    /// template Favo.db (from 006's Favo.sql), the registry values, and the user folder.
+    /// template Favo.db (from FavoSpeechLib's Favo.sql), the registry values, and the user folder.
     /// </summary>
     internal class FavoSetup
     {

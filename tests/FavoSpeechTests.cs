@@ -53,7 +53,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F1_OpensWithTheCategoriesOfTheTemplateCopiedOnFirstRun()
+        public void OpensWithTheCategoriesOfTheTemplateCopiedOnFirstRun()
         {
             m_form = m_setup.Open();
 
@@ -63,7 +63,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F1_AnExistingUserDatabaseIsKept()
+        public void AnExistingUserDatabaseIsKept()
         {
             FavoSetup.CreateDatabase(m_setup.UserDatabase);
             FavoSetup.Execute(m_setup.UserDatabase, "UPDATE FavoInfo SET FavoName = ?", "既存");
@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F1_AMissingTemplateIsReportedAndNothingIsListed()
+        public void AMissingTemplateIsReportedAndNothingIsListed()
         {
             File.Delete(Path.Combine(m_setup.InstallFolder, "DotNetModules", "Favo.db"));
             Ui.AnswerMessage(DialogResult.OK);
@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F2_AddsANamedCategoryAndRefusesEmptyAndDuplicateNames()
+        public void AddsANamedCategoryAndRefusesEmptyAndDuplicateNames()
         {
             m_form = m_setup.Open();
             Ui.OnDialog<AddFavoForm>(delegate(AddFavoForm dialog)
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F2_AtMost300Categories()
+        public void AtMost300Categories()
         {
             FavoSetup.CreateDatabase(m_setup.UserDatabase);
             for (int i = 2; i <= 300; i++)
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F3_DeletesTheSelectedCategoryWithItsPairsAfterConfirmation()
+        public void DeletesTheSelectedCategoryWithItsPairsAfterConfirmation()
         {
             OpenWithPairs();
             Ui.AnswerMessage(DialogResult.Cancel);
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F3_TheLastCategoryStays()
+        public void TheLastCategoryStays()
         {
             m_form = m_setup.Open();
             Categories.SelectedIndex = 0;
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F4_SelectingACategoryFillsTheGridWithItsPairs()
+        public void SelectingACategoryFillsTheGridWithItsPairs()
         {
             OpenWithPairs();
             Assert.Equal(new[] { "Hello.", "Thank you.", "Good night." }, Cells(3));
@@ -160,7 +160,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F5_AddsASentencePairToTheSelectedCategory()
+        public void AddsASentencePairToTheSelectedCategory()
         {
             OpenWithPairs();
             Ui.OnDialog<EditSourceTargetForm>(delegate(EditSourceTargetForm dialog)
@@ -184,7 +184,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F6_DoubleClickingARowEditsThatPair()
+        public void DoubleClickingARowEditsThatPair()
         {
             OpenWithPairs();
             Grid.Rows[1].Selected = true;
@@ -204,7 +204,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F7_DeletesTheCheckedPairsAfterConfirmation()
+        public void DeletesTheCheckedPairsAfterConfirmation()
         {
             OpenWithPairs();
             Button delete = Ui.Find<Button>(m_form, "button_delreglist");
@@ -223,7 +223,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F7_TheHeaderChecksAllRowsThenNone()
+        public void TheHeaderChecksAllRowsThenNone()
         {
             OpenWithPairs();
             DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
@@ -239,7 +239,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F10_TheAssistantsPairOpensTheEditorFilledIn()
+        public void TheAssistantsPairOpensTheEditorFilledIn()
         {
             FavoSpeech.FavoSpeechClass applet = new FavoSpeech.FavoSpeechClass();
             FavoSpeechForm form = null;
@@ -259,7 +259,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F10_TheFormTakesOnlyOneHalfWidthSeparator()
+        public void TheFormTakesOnlyOneHalfWidthSeparator()
         {
             m_form = m_setup.Open();
             int opened = 0;
@@ -272,7 +272,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F11_PairAndStyleMenusAreBuiltAtLoad()
+        public void PairAndStyleMenusAreBuiltAtLoad()
         {
             m_form = m_setup.Open();
             ToolStrip strip = Ui.Find<ToolStrip>(m_form, "MyToolStrip");
@@ -290,7 +290,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F12_HelpOpensTheTopicFromTheInstallFolder()
+        public void HelpOpensTheTopicFromTheInstallFolder()
         {
             m_form = m_setup.Open();
             Ui.AnswerMessage(DialogResult.OK);

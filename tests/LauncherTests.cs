@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_CommandsReachTheHelperWithProgIDCommandAndText()
+        public void CommandsReachTheHelperWithProgIDCommandAndText()
         {
             ModuleInfo modules = new ModuleInfo(new XlateHelperClass());
             Assert.Equal("LaunchKoryaAppletEx K18TranslationAssistant.Application 0 [Hi.] [English to Japanese] [General]",
@@ -41,7 +41,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_ReadirisPathComesFromTheNewestVersionKey()
+        public void ReadirisPathComesFromTheNewestVersionKey()
         {
             const string root = @"SOFTWARE\I.R.I.S.\Readiris";
             ModuleInfo modules = new ModuleInfo(new XlateHelperClass());
@@ -65,7 +65,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_QuickDicPathIsBuiltFromTheInstallFolder()
+        public void QuickDicPathIsBuiltFromTheInstallFolder()
         {
             const string key = @"SOFTWARE\DalleTia_Corp\KoryaV18\ProductInfo";
             ModuleInfo modules = new ModuleInfo(new XlateHelperClass());
@@ -83,7 +83,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L3_LookupTypeIsStoredWithItsOwnNumbers()
+        public void LookupTypeIsStoredWithItsOwnNumbers()
         {
             const string key = @"HKEY_CURRENT_USER\Software\DalleTia_Corp\KoryaV18\DictionaryBrowserLight";
             foreach (LOOKUPMODETYPE type in new[] { LOOKUPMODETYPE.VIC_DB_QUICK, LOOKUPMODETYPE.VIC_DB_EWDIC, LOOKUPMODETYPE.VIC_DB_NONE })

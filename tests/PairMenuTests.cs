@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M1_CascadedMenuListsSourcesInLanguageOrderWithCurrentAndReverse()
+        public void CascadedMenuListsSourcesInLanguageOrderWithCurrentAndReverse()
         {
             TSLanguagePairMenuClass menu = new TSLanguagePairMenuClass(new XlateHelper());
             ToolStripDropDownButton button = Build(menu, "Japanese to English", 2, false, delegate { });
@@ -35,7 +35,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M2_ClickingATargetMakesItsPairCurrent()
+        public void ClickingATargetMakesItsPairCurrent()
         {
             TSLanguagePairMenuClass menu = new TSLanguagePairMenuClass(new XlateHelper());
             menu.CurrentLanguagePair = "English to Japanese";

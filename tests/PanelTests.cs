@@ -7,7 +7,7 @@ namespace Tests
     public class PanelTests
     {
         [Fact]
-        public void W1_K22CommandsReachTheHelperWithTheirNumbers()
+        public void K22CommandsReachTheHelperWithTheirNumbers()
         {
             ModuleInfo modules = new ModuleInfo(new XlateHelper());
             Assert.Equal("LaunchKoryaAppletEx K22TranslationAssistant.Application 0 [Hi.] [English to Japanese] [General]",

@@ -36,7 +36,7 @@ namespace SolviDex
 
     /// <summary>
     /// Whether the pair lists include pairs served by another engine. The two names are the same
-    /// request, as the menus of 002 and 007 spell it.
+    /// request, as the WinForms and WPF pair menus spell it.
     /// </summary>
     public enum ALLOWCROSSENGINE
     {

@@ -1,6 +1,6 @@
-// Example for 001: plays an Office add-in. It loads the engine status, initialises engines and
-// styles, picks a pair, translates a text, launches the translation viewer, then opens the touch
-// translation panel and reads the sentence under the mouse in a small document window.
+// Example for AddinCommonLibrary: plays an Office add-in. It loads the engine status, initialises
+// engines and styles, picks a pair, translates a text, launches the translation viewer, then opens
+// the touch translation panel and reads the sentence under the mouse in a small document window.
 using System;
 using System.Drawing;
 using System.Linq;

@@ -1,5 +1,6 @@
-// Example for 005: the user-dictionary entry dialog for "box" (English to Japanese). Type the
-// translation and press OK; the browser window then lists the entries of the user dictionary.
+// Example for DalleTia.MultiDictionaryBrowser: the user-dictionary entry dialog for "box" (English
+// to Japanese). Type the translation and press OK; the browser window then lists the entries of the
+// user dictionary.
 using System;
 using System.Windows.Forms;
 using DalleTia.MultiDictionaryBrowser;

@@ -1,4 +1,4 @@
-// Example for 006 (F10): the translation assistant hands a sentence pair to the favourites list.
+// Example for FavoSpeech: the translation assistant hands a sentence pair to the favourites list.
 // The list window opens with the editor filled in; OK adds the pair to the chosen category.
 using System;
 using FavoSpeech;

@@ -1,5 +1,5 @@
-// Example for 004: a few launcher commands (the engine stand-in prints what reached it), the
-// Readiris path, and the dictionary lookup type written to and read from the registry.
+// Example for DalleTia.Interfaces: a few launcher commands (the engine stand-in prints what reached
+// it), the Readiris path, and the dictionary lookup type written to and read from the registry.
 using System;
 using DalleTia.Interfaces;
 using SolviDex;

@@ -1,5 +1,6 @@
-// Example for 002: a window with a tool strip whose drop-down button carries the language-pair
-// menu. Clicking a pair makes it current; the window title shows the pair, the button its tooltip.
+// Example for DalleTia.TSLanguagePairMenu: a window with a tool strip whose drop-down button
+// carries the language-pair menu. Clicking a pair makes it current; the window title shows the
+// pair, the button its tooltip.
 using System;
 using System.Windows.Forms;
 using DalleTia.TSLanguagePairMenu;

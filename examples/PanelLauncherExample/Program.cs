@@ -1,4 +1,4 @@
-// Example for 007: a few commands of the K22 launcher; the engine stand-in prints what reached it.
+// Example for Panel: a few commands of the K22 launcher; the engine stand-in prints what reached it.
 using Panel;
 using SolviDex;
 
