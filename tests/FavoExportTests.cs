@@ -117,7 +117,8 @@ namespace Tests
             m_form.GetType().GetField("m_sHelpFileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(m_form, @"html\win8_1.htm");
             Check(0, 3);
             bool asked = false;
-            Ui.OnDialog<OutputFilenameForm>(d => { asked = true; d.Close(); });
+            // Only this window's dialog: the watcher outlives the test when no dialog comes.
+            Ui.OnModal(f => f is OutputFilenameForm && f.Owner == m_form, f => { asked = true; f.Close(); });
             Ui.AnswerMessage(DialogResult.OK);
             Ui.Find<Button>(m_form, "button_outputdata").PerformClick();
 
