@@ -12,7 +12,7 @@ appdata="$(csharp -e 'print(System.Environment.GetFolderPath(System.Environment.
 
 mkdir -p "$FAVO_INSTALL/DotNetModules" "$FAVO_USERROOT/DalleTia_Corp/Korya2021/22.0" "$appdata/DalleTia_Corp/Korya2021"
 rm -f "$FAVO_INSTALL/DotNetModules/Favo.db"
-sqlite3 "$FAVO_INSTALL/DotNetModules/Favo.db" < "$root/006_FavoSpeechLib/DotNetModules/Favo.sql"
+sqlite3 "$FAVO_INSTALL/DotNetModules/Favo.db" < "$root/FavoSpeechLib/DotNetModules/Favo.sql"
 csharp -e '
 var key = @"SOFTWARE\DalleTia_Corp\KoryaV22\ProductInfo";
 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key).SetValue("InstallFolder", System.Environment.GetEnvironmentVariable("FAVO_INSTALL"));
