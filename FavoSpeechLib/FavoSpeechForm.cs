@@ -1254,8 +1254,9 @@ namespace FavoSpeechLib
                 // The dialog must be closed on the UI thread, hence Invoke.
                 this.Invoke(new ConvertingDialogDelegate(ConvertingDialog), 1, 0);
             }
-            this.Invoke(new ConvertingDialogDelegate(ConvertingDialog), 1, 0);
+            // Cleared before the dialog is closed, so a show that comes later finds the export ended.
             fbThreadLoop = false;
+            this.Invoke(new ConvertingDialogDelegate(ConvertingDialog), 1, 0);
             fOutPutThread.Abort();
             fOutPutThread = null;
         }
@@ -1311,14 +1312,14 @@ namespace FavoSpeechLib
         #region show converting dialog...
         private delegate int ConvertingDialogDelegate(int param, int max);
         /// <summary>
-        /// param 0 shows the dialog modally with max steps; any other value closes it if it is
-        /// still open.
+        /// param 0 shows the dialog modally with max steps while the export runs; any other value,
+        /// or 0 after the worker has ended, closes it if it is still open.
         /// </summary>
         internal int ConvertingDialog(int param, int max)
         {
             //param : 0 -...	: Displays the dialog
             //param : 1 -...		: closes the dialog
-            if (param == 0)
+            if (param == 0 && fbThreadLoop)
             {
                 m_ConvertingDialog = new Converting_Dialog(this, max);
                 m_ConvertingDialog.ShowDialog(this);
