@@ -44,7 +44,7 @@ namespace Tests
                 Ui.Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, row));
         }
 
-        /// <summary>Presses export, names the files, and waits until the progress dialog has closed.</summary>
+        /// <summary>Presses export, names the files, and waits until the progress dialog and its thread are done.</summary>
         private void Export(string name)
         {
             Ui.OnDialog<OutputFilenameForm>(delegate(OutputFilenameForm dialog)
@@ -54,7 +54,7 @@ namespace Tests
                 Ui.Click(dialog, "button_ok");
             });
             Ui.Find<Button>(m_form, "button_outputdata").PerformClick();
-            Assert.True(Ui.Pump(() => m_form.m_CntOutput == m_form.m_nMaxCntOutput && !m_form.VisbleConvertingDialog() && !m_form.IsActiveOutPutThread(), 60000));
+            Assert.True(Ui.Pump(() => m_form.m_CntOutput == m_form.m_nMaxCntOutput && !m_form.VisbleConvertingDialog() && !m_form.IsActiveOutPutThread() && m_form.fProgressThread == null, 60000));
         }
 
         private static bool IsMp3(string path)
